@@ -1,0 +1,9 @@
+using System;
+
+namespace EvnoTra
+{
+    public class EvnoTraException : Exception
+    {
+        public EvnoTraException(string message) : base(message) { }
+    }
+}

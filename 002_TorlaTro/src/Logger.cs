@@ -1,0 +1,49 @@
+using System.Diagnostics;
+using log4net;
+using log4net.Util;
+
+namespace TorlaTro
+{
+    class Logger
+    {
+        public const int DEBUG = 1;
+        public const int INFO = 2;
+        public const int ERROR = 3;
+        public const int WARN = 4;
+        public const int FATAL = 5;
+        public const int NONE = 6;
+        private static bool bInitialized = false;
+        public static string getLogPath()
+        {
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\TorlaTro";
+        }
+
+        /// <summary>
+        /// On first use, log4net is configured from the application config with logpath set, so
+        /// that setting can use it. The logger is named after the calling method's type.
+        /// </summary>
+        public static int WriteLine(string s1, int level = INFO)
+        {
+            if (!bInitialized)
+            {
+                log4net.GlobalContext.Properties["logpath"] = getLogPath();
+                log4net.Config.XmlConfigurator.Configure();
+                bInitialized = true;
+            }
+            ILog logger = LogManager.GetLogger(new StackTrace().GetFrame(1).GetMethod().DeclaringType);
+            switch (level)
+            {
+                case DEBUG: logger.Debug(s1); break;
+                case INFO: logger.Info(s1); break;
+                case ERROR: logger.Error(s1); break;
+                case WARN: logger.Warn(s1); break;
+                // FATAL is written at warning level.
+                case FATAL: logger.Warn(s1); break;
+                // Levels such as NONE go to the console and not to log4net.
+                default: System.Console.WriteLine(s1); break;
+            }
+            return 0;
+        }
+
+    }
+}
