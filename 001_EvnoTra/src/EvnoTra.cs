@@ -98,7 +98,7 @@ namespace EvnoTra
                     
                     lcRequest.Method = "POST";
 
-                    Request.Add("version", sVersionNumber);
+                    Request["version"] = sVersionNumber;
 
                     if (sMCSP != null && sTokenId != null)
                     {
