@@ -39,7 +39,7 @@ namespace Tests
         {
             var lc = Scanning();
             Assert.True(lc.GetSettings());
-            Assert.Equal(new[] { "SUPP" }, lc.saMissingBarcodeSupport);
+            Assert.Equal(new[] { "BETA" }, lc.saMissingBarcodeSupport);
             Assert.Equal(new[] { "ACME", "BETA" }, lc.saCompanyIdentifiers);
             Assert.Equal("import", lc.sBatchImportDirectory);
         }

@@ -89,7 +89,9 @@ namespace TorlaTro
                 // If we find our font
                 if (pfc.Families[i].Name.Equals(fontFamily))
                 {
-                    return new Font(pfc.Families[i], size, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+                    // By name: the font was loaded into GDI above, and Mono's libgdiplus cannot
+                    // measure fonts made from a private collection's family.
+                    return new Font(pfc.Families[i].Name, size, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
                 }
             }
             return null;

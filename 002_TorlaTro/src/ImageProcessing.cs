@@ -347,7 +347,7 @@ namespace TorlaTro
             if (rangeMin.Val0 < 0) rangeMin.Val0 = 0;
             if (rangeMin.Val0 > 180) rangeMin.Val0 = 180;
             Scalar rangeMax = new Scalar(hue + dropoutSensitivity, 255, 255);
-            if (rangeMax.Val0 < 0) rangeMax = 0;
+            if (rangeMax.Val0 < 0) rangeMax.Val0 = 0;
             if (rangeMax.Val0 > 180) rangeMax.Val0 = 180;
 
             Mat mask = new Mat();

@@ -12,6 +12,9 @@ namespace TorlaTro
         public const int WARN = 4;
         public const int FATAL = 5;
         public const int NONE = 6;
+        public const int FACILITY_HIGH_PRIORITY = ERROR;
+        public const int FACILITY_INFORMATIONAL = INFO;
+        public const int FACILITY_USER = INFO;
         private static bool bInitialized = false;
         public static string getLogPath()
         {

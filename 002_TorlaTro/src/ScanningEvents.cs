@@ -199,6 +199,11 @@ namespace TorlaTro
             return spm.CurrentProfileIndex();
         }
 
+        public System.Collections.Specialized.StringCollection GetAllProfiles()
+        {
+            return spm.Profiles;
+        }
+
         // If you're worried your settings are messed up, don't save on RUN, just delete the .conf
         // file(s) in the application's local settings folder, and on the next run,
         // FirstTimeDefaultsInitialized will be set to false, and we'll start over.

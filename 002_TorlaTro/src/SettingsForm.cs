@@ -1,5 +1,3 @@
-using ImageProcessing;
-using EvnoTraAPI;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -131,9 +131,9 @@ namespace TorlaTro.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap PProLogo {
+        internal static System.Drawing.Bitmap GalviLioLogo {
             get {
-                object obj = ResourceManager.GetObject("PProLogo", resourceCulture);
+                object obj = ResourceManager.GetObject("GalviLioLogo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
