@@ -126,6 +126,17 @@ namespace TorlaTro
 
                 img.Save(unprocessedFileName, info, GetEncoderParameters(img, bProcessedImage));
             }
+
+            // Mono's libgdiplus writes no resolution into the TIFF, so it is added here; otherwise a
+            // reloaded page has no DPI.
+            using (Tiff tiff = Tiff.Open(bProcessedImage ? fileName : unprocessedFileName, "a"))
+            {
+                tiff.SetDirectory(0);
+                tiff.SetField(TiffTag.XRESOLUTION, img.HorizontalResolution);
+                tiff.SetField(TiffTag.YRESOLUTION, img.VerticalResolution);
+                tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                tiff.CheckpointDirectory();
+            }
         }
 
         private Image loadFromDisk(string loadFromDiskFileName)
