@@ -381,6 +381,8 @@ namespace TorlaTro
         private void MainForm_Shown(object sender, EventArgs e)
         {
             Logger.WriteLine("MainForm_Shown", Logger.FACILITY_INFORMATIONAL);
+            // Mono raises Shown even after MainForm_Load closed the form.
+            if (IsDisposed) return;
             ShowLoginForm();
         }
 

@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Forms;
+using TorlaTro;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program as a user starts it: fresh settings pointing at the LiveConnect stand-in, the
+    /// main window shown and the sign-in answered.
+    /// </summary>
+    public sealed class App : IDisposable
+    {
+        public readonly MainForm Form;
+
+        public App(LiveConnectServer server, string user = "OPER1", Action<TorlaTro.Properties.Settings> settings = null)
+        {
+            Ui.Reset();
+            Environment.SetEnvironmentVariable("TORLATRO_SCANNER_PAGES", null);
+            FreshSettings(server.Url, settings);
+            if (user != null) SignInAs(user);
+            Form = Ui.Run(() => { var form = new MainForm(); form.Show(); return form; });
+            Ui.WaitForAnswers();
+        }
+
+        /// <summary>Settings as on a first start (no earlier version to upgrade from), with this URL.</summary>
+        public static void FreshSettings(string url, Action<TorlaTro.Properties.Settings> settings = null)
+        {
+            Ui.Run(() =>
+            {
+                var defaults = TorlaTro.Properties.Settings.Default;
+                defaults.Reset();
+                defaults.NeedsUpgrade = false;
+                defaults.LiveconnectURL = url;
+                settings?.Invoke(defaults);
+                defaults.Save();
+            });
+        }
+
+        public static void SignInAs(string user)
+        {
+            Ui.Expect<LoginForm>(login =>
+            {
+                Ui.Find<TextBox>(login, "UserIdInput").Text = user;
+                Ui.Click(login, "OK");
+            });
+        }
+
+        public T Get<T>(string field) => (T)Ui.Field(Form, field);
+
+        /// <summary>Calls a handler of the main window as the designer wires it.</summary>
+        public void Click(string handler) => Ui.Run(() => Ui.Call(Form, handler, Form, EventArgs.Empty));
+
+        public TreeView Tree => Get<TreeView>("DocumentTree");
+
+        public void Dispose()
+        {
+            Ui.Run(() => Form.Dispose());
+        }
+    }
+}
