@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TorlaTro;
 
@@ -27,7 +29,12 @@ namespace Tests
         {
             Ui.Run(() =>
             {
+                // This test run's own settings file (Mono keeps it under the test assembly's name).
+                string store = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                foreach (string file in Directory.GetFiles(store, "user.config", SearchOption.AllDirectories).Where(f => f.Contains("/Tests_")))
+                    File.Delete(file);
                 var defaults = TorlaTro.Properties.Settings.Default;
+                defaults.Reload();
                 defaults.Reset();
                 defaults.NeedsUpgrade = false;
                 defaults.LiveconnectURL = url;

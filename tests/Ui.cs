@@ -72,10 +72,10 @@ namespace Tests
             lock (answers) answers.Add(new Answer { What = what, Match = match, Act = act });
         }
 
-        /// <summary>The next dialog of type T is handed to act.</summary>
-        public static void Expect<T>(Action<T> act) where T : Form
+        /// <summary>The next dialog of type T (with that title, if given) is handed to act.</summary>
+        public static void Expect<T>(Action<T> act, string title = null) where T : Form
         {
-            Expect(typeof(T).Name, form => form is T, form => act((T)form));
+            Expect(title ?? typeof(T).Name, form => form is T && (title == null || form.Text == title), form => act((T)form));
         }
 
         /// <summary>The next message box is answered with the button of that text; its text goes to Messages.</summary>
