@@ -60,6 +60,7 @@ namespace Tests
             }
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
+                if (Environment.GetEnvironmentVariable("UI_TRACE") != null) Console.WriteLine("open: " + form.GetType().Name + " visible " + form.Visible + " waiting for " + next.What);
                 if (form == host || !form.Visible || !next.Match(form)) continue;
                 lock (answers) answers.Remove(next);
                 form.BeginInvoke(new MethodInvoker(() => next.Act(form)));
@@ -137,7 +138,7 @@ namespace Tests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!Run(condition))
             {
-                Assert.True(DateTime.Now < end, "timed out; dialogs not answered: " + Pending());
+                Assert.True(DateTime.Now < end, "timed out; dialogs not answered: " + Pending() + "; unhandled: " + Unhandled);
                 Thread.Sleep(100);
             }
         }
@@ -169,13 +170,16 @@ namespace Tests
         /// <summary>Calls a handler or method as the designer or the program wires it.</summary>
         public static object Call(object target, string name, params object[] args)
         {
+            MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            Assert.True(method != null, "no method " + name);
             try
             {
-                return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+                return method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
     }

@@ -257,6 +257,8 @@ namespace TorlaTro
             {
                 ((ScanTreeNode)this.DocumentTree.Nodes[i]).ScannedImage.Clear();
             }
+            // Mono selects the next node while clearing, which would load a deleted page.
+            this.DocumentTree.SelectedNode = null;
             this.DocumentTree.Nodes.Clear();
             DocumentTreeNodesChanged();
         }

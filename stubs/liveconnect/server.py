@@ -19,6 +19,7 @@ class State:
         self.data, self.out = data, out
         self.batch = int(data.get("firstBatch", 1000))
         self.mcsp = {}          # userId -> secret handed out by userAuthenticate
+        self.saved = {}         # scanBatch -> documents saved so far
         self.jobs = {}          # printJobId -> {"status":..., "errorMessage":...}
         self.lock = threading.Lock()
 
@@ -65,7 +66,8 @@ def save_batch(st, req, headers):
         return fail("A file's content is not base64")
     os.makedirs(st.out, exist_ok=True)
     for doc, content in zip(meta, contents):
-        name = os.path.join(st.out, "%s-%s" % (req.get("scanBatch"), doc.get("documentSequenceNumber")))
+        st.saved[req.get("scanBatch")] = count = st.saved.get(req.get("scanBatch"), 0) + 1
+        name = os.path.join(st.out, "%s-%03d" % (req.get("scanBatch"), count))
         with open(name + ".tif", "wb") as out:
             out.write(content)
         with open(name + ".json", "w") as out:
