@@ -181,6 +181,36 @@ namespace Tests
         }
 
         [Fact]
+        public void ImportedTifPagesBecomeNodesAndTheFilesGoAfterUpload()
+        {
+            string folder = Path.Combine(server.OutDir, "import");
+            Directory.CreateDirectory(folder);
+            string[] files = { Path.Combine(folder, "a.tif"), Path.Combine(folder, "b.tif") };
+            foreach (string file in files) File.Copy(Path.Combine(LiveConnectServer.RepoRoot, "tests", "data", "two-pages.tif"), file);
+            using (var app = new App(server))
+            {
+                Ui.Expect<Form>(dialog =>
+                {
+                    Ui.Find<ComboBox>(dialog, box => box.DropDownStyle != ComboBoxStyle.DropDownList).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+                    Ui.Click(dialog, "Open");
+                }, "Open");
+                app.Click("importBatch_Click");
+                Ui.WaitForAnswers();
+                Ui.WaitFor(() => app.Tree.Nodes.Count == 4 && app.Get<Ribbon>("MainRibbon").Enabled);
+                Assert.Equal(new[] { "ACME2026121400000002", "Missing Barcode", "ACME2026121400000002", "Missing Barcode" }, Labels(app));
+                Assert.Equal("2 of 4 documents needs barcode correction", Ui.Run(() => app.Get<Label>("InfoLabel").Text));
+
+                Ui.Run(() => { app.Tree.Nodes.RemoveAt(3); app.Tree.Nodes.RemoveAt(1); });
+                Ui.ExpectMessage("Yes");
+                App.SignInAs("OPER2");
+                app.Click("UploadBatchButton_Click");
+                Ui.WaitForAnswers();
+                Ui.WaitFor(() => app.Tree.Nodes.Count == 0 && app.Get<Ribbon>("MainRibbon").Enabled);
+                Assert.False(files.Any(File.Exists));
+            }
+        }
+
+        [Fact]
         public void TheBatchIsUploadedInRequestsOfTheServersBatchSize()
         {
             using (var app = Scanned(keepBlank: true))
@@ -207,12 +237,13 @@ namespace Tests
                 Assert.Equal(3, Labels(app).Length);
 
                 evnoTra.sLiveconnectURL = url;
+                var before = Directory.GetFiles(server.OutDir, "*.json");
                 Ui.ExpectMessage("Yes");
                 App.SignInAs("OPER1");
                 app.Click("UploadBatchButton_Click");
                 Ui.WaitForAnswers();
                 Ui.WaitFor(() => app.Tree.Nodes.Count == 0 && app.Get<Ribbon>("MainRibbon").Enabled);
-                var saved = Directory.GetFiles(server.OutDir, "*.json").Select(File.ReadAllText).ToList();
+                var saved = Directory.GetFiles(server.OutDir, "*.json").Except(before).Select(File.ReadAllText).ToList();
                 Assert.Equal(3, saved.Count);
                 Assert.Contains(saved, s => s.Contains("\"barcodeText\": \"\"") && s.Contains("\"documentSequenceNumber\": \"0\""));
                 Assert.Contains(saved, s => s.Contains("\"barcodeText\": \"ACME2026121400000002\"") && s.Contains("\"createOperator\": \"OPER1\""));

@@ -18,6 +18,7 @@ namespace Tests
 
         public LiveConnectServer()
         {
+            Directory.CreateDirectory(OutDir);
             string stubs = Path.Combine(RepoRoot, "stubs", "liveconnect");
             process = Process.Start(new ProcessStartInfo("python3",
                 $"\"{Path.Combine(stubs, "server.py")}\" --port {Port} --out \"{OutDir}\"") { UseShellExecute = false });
