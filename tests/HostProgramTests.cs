@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Threading;
+using TorlaTro;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Windows programs the ribbon and About hand work to, as their stand-ins in stubs/bin.</summary>
+    public class HostProgramTests : IClassFixture<LiveConnectServer>
+    {
+        readonly LiveConnectServer server;
+        readonly string seen = Path.GetTempFileName();
+
+        public HostProgramTests(LiveConnectServer server)
+        {
+            this.server = server;
+            string bin = Path.Combine(LiveConnectServer.RepoRoot, "stubs", "bin");
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(bin))
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("STANDIN_LOG", seen);
+        }
+
+        string Seen(string what)
+        {
+            for (int i = 0; i < 100 && !File.ReadAllText(seen).Contains(what); i++) Thread.Sleep(100);
+            return File.ReadAllText(seen);
+        }
+
+        [Fact]
+        public void LogFileOpensTheLogInNotepad()
+        {
+            string log = Logger.getLogPath().Replace('\\', '/') + "/TorlaTro.log";
+            Directory.CreateDirectory(Path.GetDirectoryName(log));
+            File.AppendAllText(log, "log line for notepad\n");
+            using (var app = new App(server))
+            {
+                app.Click("LogFileButton_Click");
+                string shown = Seen("log line for notepad");
+                Assert.Contains("notepad: " + log + "\n", shown);
+                Assert.Contains("log line for notepad\n", shown);
+            }
+        }
+
+        [Fact]
+        public void SystemInfoShowsThisMachinesInformation()
+        {
+            var about = Ui.Run(() => new AboutDialog());
+            Ui.Run(() => Ui.Call(about, "SysInfoButton_Click", about, EventArgs.Empty));
+            Assert.Contains("Processors: " + Environment.ProcessorCount, Seen("Processors"));
+        }
+    }
+}
