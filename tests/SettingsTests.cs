@@ -83,6 +83,39 @@ namespace Tests
         }
 
         [Fact]
+        public void ScanSettingsComeFromTheSourceAndSaveOnOk()
+        {
+            using (var app = new App(server))
+            {
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
+                app.Click("selectSource_Click");
+                Ui.WaitForAnswers();
+                int colourModes = 0;
+                Ui.Expect<SettingsForm>(form =>
+                {
+                    colourModes = Ui.Find<ComboBox>(form, "ColorModeComboBox").Items.Count;
+                    Ui.Find<ComboBox>(form, "ResolutionComboBox").Text = "200";
+                    Ui.Click(form, "OK");
+                });
+                app.Click("ScanSettingsButton_Click");
+                Ui.WaitForAnswers();
+                Assert.Equal(4, colourModes);
+                var saved = Ui.Run(() => new ScanSettings());
+                Assert.Equal("200", saved.Resolution);
+
+                // Cancel keeps the saved settings.
+                Ui.Expect<SettingsForm>(form =>
+                {
+                    Ui.Find<ComboBox>(form, "ResolutionComboBox").Text = "300";
+                    Ui.Click(form, "Cancel");
+                });
+                app.Click("ScanSettingsButton_Click");
+                Ui.WaitForAnswers();
+                Assert.Equal("200", Ui.Run(() => new ScanSettings()).Resolution);
+            }
+        }
+
+        [Fact]
         public void ProfilesAreAddedOrderedDeletedAndSwitchedFromTheRibbon()
         {
             using (var app = new App(server))
