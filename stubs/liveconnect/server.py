@@ -136,7 +136,9 @@ def make_certificate(cert, key):
     if os.path.exists(cert) and os.path.exists(key):
         return
     subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650",
-                    "-keyout", key, "-out", cert, "-subj", "/CN=localhost",
+                    "-keyout", key, "-out", cert,
+                    # A subject of its own, so that Mono's trust store (which files by subject) takes each new one.
+                    "-subj", "/CN=localhost/O=LiveConnect stand-in %s" % os.urandom(6).hex(),
                     "-addext", "subjectAltName=DNS:localhost,IP:127.0.0.1"],
                    check=True, stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
 
