@@ -59,8 +59,14 @@ namespace Tests
 
         public TreeView Tree => Get<TreeView>("DocumentTree");
 
+        /// <summary>Closes what a failed test left open, then the main window.</summary>
         public void Dispose()
         {
+            Ui.Reset();
+            Ui.Run(() =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Modal).ToList()) open.Close();
+            });
             Ui.Run(() => Form.Dispose());
         }
     }

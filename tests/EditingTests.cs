@@ -200,11 +200,12 @@ namespace Tests
                 Assert.Equal(new[] { "ACME2026121400000002", "Missing Barcode", "ACME2026121400000002", "Missing Barcode" }, Labels(app));
                 Assert.Equal("2 of 4 documents needs barcode correction", Ui.Run(() => app.Get<Label>("InfoLabel").Text));
 
-                Ui.Run(() => { app.Tree.Nodes.RemoveAt(3); app.Tree.Nodes.RemoveAt(1); });
+                // One page is uploaded (Mono stores pages as uncompressed TIFFs, so uploads are large).
+                Ui.Run(() => { app.Tree.Nodes.RemoveAt(3); app.Tree.Nodes.RemoveAt(2); app.Tree.Nodes.RemoveAt(1); });
                 Ui.ExpectMessage("Yes");
                 App.SignInAs("OPER2");
                 app.Click("UploadBatchButton_Click");
-                Ui.WaitForAnswers();
+                Ui.WaitForAnswers(300);
                 Ui.WaitFor(() => app.Tree.Nodes.Count == 0 && app.Get<Ribbon>("MainRibbon").Enabled);
                 Assert.False(files.Any(File.Exists));
             }
