@@ -17,7 +17,7 @@ done
 cert-sync --quiet --user stubs/liveconnect/cert.pem
 echo "LiveConnect URL to enter at first start: localhost:$port (users: OPER1, OPER2)"
 # Stand-ins for the Windows programs the program starts (notepad.exe, MSINFO32.EXE).
-export PATH="$PWD/stubs/bin:$PATH"
+export PATH="$PWD/stubs/programs:$PATH"
 run=(mono 002_TorlaTro/bin/Debug/net48/TorlaTro.exe)
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a "${run[@]}")
 MONO_IOMAP=all "${run[@]}"

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The Windows programs the ribbon and About hand work to, as their stand-ins in stubs/bin.</summary>
+    /// <summary>The Windows programs the ribbon and About hand work to, as their stand-ins in stubs/programs.</summary>
     public class HostProgramTests : IClassFixture<LiveConnectServer>
     {
         readonly LiveConnectServer server;
@@ -15,7 +15,7 @@ namespace Tests
         public HostProgramTests(LiveConnectServer server)
         {
             this.server = server;
-            string bin = Path.Combine(LiveConnectServer.RepoRoot, "stubs", "bin");
+            string bin = Path.Combine(LiveConnectServer.RepoRoot, "stubs", "programs");
             if (!Environment.GetEnvironmentVariable("PATH").StartsWith(bin))
                 Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("STANDIN_LOG", seen);
