@@ -91,17 +91,30 @@ namespace Tests
                 app.Click("selectSource_Click");
                 Ui.WaitForAnswers();
                 int colourModes = 0;
+                string twainLog = Logger.getLogPath().Replace('\\', '/') + "/DTWAIN.log";
+                File.Delete(twainLog);
                 Ui.Expect<SettingsForm>(form =>
                 {
                     colourModes = Ui.Find<ComboBox>(form, "ColorModeComboBox").Items.Count;
                     Ui.Find<ComboBox>(form, "ResolutionComboBox").Text = "200";
+                    Ui.Find<CheckBox>(form, "ScannerDTWAINLoggingCheckbox").Checked = true;
+                    // The dropout colour comes from the colour dialog (storage tab).
+                    Ui.Find<TabControl>(form, "SettingsTabControl").SelectedIndex = 1;
+                    Ui.Find<CheckBox>(form, "DropoutColor1").Checked = true;
+                    ((ColorDialog)Ui.Field(form, "colorDialog")).Color = System.Drawing.Color.FromArgb(255, 0, 128);
+                    Ui.Find<Button>(form, "DropoutColor1ColorPicker").PerformClick();
                     Ui.Click(form, "OK");
                 });
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "OK"), "Color");
                 app.Click("ScanSettingsButton_Click");
                 Ui.WaitForAnswers();
                 Assert.Equal(4, colourModes);
                 var saved = Ui.Run(() => new ScanSettings());
                 Assert.Equal("200", saved.Resolution);
+                Assert.Equal("#FF0080", saved.DropoutColor1);
+                // With DTWAIN logging on, the scanner calls are logged beside the program's log.
+                app.Click("scanAuto_Click");
+                Assert.Contains("DTWAIN_AcquireBufferedEx", File.ReadAllText(twainLog));
 
                 // Cancel keeps the saved settings.
                 Ui.Expect<SettingsForm>(form =>
@@ -112,6 +125,37 @@ namespace Tests
                 app.Click("ScanSettingsButton_Click");
                 Ui.WaitForAnswers();
                 Assert.Equal("200", Ui.Run(() => new ScanSettings()).Resolution);
+            }
+        }
+
+        [Fact]
+        public void TestSettingsScansOnePageOrReprocessesThePreview()
+        {
+            using (var app = new App(server))
+            {
+                // The preview (and its Test Settings button) shows when a page is selected.
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
+                app.Click("scanAuto_Click");
+                Ui.WaitForAnswers();
+                Ui.Run(() => app.Tree.SelectedNode = app.Tree.Nodes[2]);
+                bool scanned = false, reprocessed = false;
+                Ui.Expect<SettingsForm>(form =>
+                {
+                    var preview = Ui.Find<PictureBox>(form, "settingsImagePreview");
+                    var test = (ToolStripButton)Ui.Field(form, "toolStripTestSettingsButton");
+                    var selected = form.previewImage;
+                    test.PerformClick();
+                    var first = form.previewImage;
+                    scanned = first != selected && preview.Image != null;
+                    Ui.Find<TabControl>(form, "SettingsTabControl").SelectedIndex = 1;
+                    test.PerformClick();
+                    reprocessed = form.previewImage != first && preview.Image != null;
+                    Ui.Click(form, "Cancel");
+                });
+                app.Click("ScanSettingsButton_Click");
+                Ui.WaitForAnswers();
+                Assert.True(scanned);
+                Assert.True(reprocessed);
             }
         }
 
