@@ -49,5 +49,13 @@ namespace Tests
             Ui.Run(() => Ui.Call(about, "SysInfoButton_Click", about, EventArgs.Empty));
             Assert.Contains("Processors: " + Environment.ProcessorCount, Seen("Processors"));
         }
+
+        [Fact]
+        public void WebsiteLinkOpensTheWebsiteInTheBrowser()
+        {
+            var about = Ui.Run(() => new AboutDialog());
+            Ui.Run(() => Ui.Call(about, "WebsiteLink_LinkClicked", about, null));
+            Assert.Contains("browser: https://www.contoso.example\n", Seen("browser"));
+        }
     }
 }
