@@ -16,6 +16,8 @@ for _ in $(seq 50); do
 done
 cert-sync --quiet --user stubs/liveconnect/cert.pem
 echo "LiveConnect URL to enter at first start: localhost:$port (users: OPER1, OPER2)"
+# Printing: CUPS with the cups-pdf printer (needs root the first time; pages go to ~/PDF).
+stubs/pdf-printer.sh || echo "CUPS PDF printer not set up; printing will fail"
 # Stand-ins for the Windows programs the program starts (notepad.exe, MSINFO32.EXE).
 export PATH="$PWD/stubs/programs:$PATH"
 run=(mono 002_TorlaTro/bin/Debug/net48/TorlaTro.exe)

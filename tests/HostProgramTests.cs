@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Threading;
 using TorlaTro;
 using Xunit;
@@ -48,6 +50,28 @@ namespace Tests
             var about = Ui.Run(() => new AboutDialog());
             Ui.Run(() => Ui.Call(about, "SysInfoButton_Click", about, EventArgs.Empty));
             Assert.Contains("Processors: " + Environment.ProcessorCount, Seen("Processors"));
+        }
+
+        [Fact]
+        public void PrintDrawsTheSelectedPageOnThePdfPrinter()
+        {
+            // .ci/run starts CUPS with the cups-pdf printer "PDF" as default; it writes to ~/PDF.
+            var pdfs = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            using (var app = new App(server))
+            {
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
+                app.Click("scanAuto_Click");
+                Ui.WaitForAnswers();
+                Ui.Run(() => app.Tree.SelectedNode = app.Tree.Nodes[0]);
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "OK"), "Print");
+                app.Click("PrintButton_Click");
+                Ui.WaitForAnswers();
+            }
+            FileInfo pdf = null;
+            for (int i = 0; i < 300 && pdf == null; i++, Thread.Sleep(100))
+                pdf = pdfs.Exists ? pdfs.GetFiles("*.pdf").FirstOrDefault(f => f.LastWriteTime >= start) : null;
+            Assert.NotNull(pdf);
         }
 
         [Fact]
