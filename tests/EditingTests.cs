@@ -251,5 +251,34 @@ namespace Tests
                 Assert.Equal("OPER1", Ui.Run(() => app.Get<RibbonPanel>("ribbonPanelLogout").Text));
             }
         }
+
+        [Fact]
+        public void OverOneHundredPagesAScanFirstOffersToUploadTheBatch()
+        {
+            // 101 small pages, each with a valid barcode, in the virtual scanner's feeder.
+            string feeder = Path.Combine(server.OutDir, "feeder");
+            Directory.CreateDirectory(feeder);
+            using (var page = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.QR_CODE, Options = { Width = 240, Height = 240 } }.Write("ACME2026121400000101"))
+                page.Save(Path.Combine(feeder, "page000.png"));
+            for (int i = 1; i <= 100; i++) File.Copy(Path.Combine(feeder, "page000.png"), Path.Combine(feeder, "page" + i.ToString("000") + ".png"));
+            using (var app = new App(server))
+            {
+                Environment.SetEnvironmentVariable("TORLATRO_SCANNER_PAGES", feeder);
+                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
+                app.Click("scanAuto_Click");
+                Ui.WaitForAnswers();
+                Ui.WaitFor(() => app.Tree.Nodes.Count == 101 && app.Get<Ribbon>("MainRibbon").Enabled);
+
+                // The next scan offers to save the batch first; Yes uploads it and scans nothing.
+                var before = Directory.GetFiles(server.OutDir, "*.json");
+                Ui.ExpectMessage("Yes");
+                App.SignInAs("OPER1");
+                app.Click("scanAuto_Click");
+                Ui.WaitForAnswers(300);
+                Ui.WaitFor(() => app.Tree.Nodes.Count == 0 && app.Get<Ribbon>("MainRibbon").Enabled);
+                Assert.Equal("Batch size greater than 100 images. Would you like to save your work?", Ui.Messages.Single());
+                Assert.Equal(101, Directory.GetFiles(server.OutDir, "*.json").Except(before).Count());
+            }
+        }
     }
 }
