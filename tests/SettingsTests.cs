@@ -109,7 +109,8 @@ namespace Tests
                 app.Click("ScanSettingsButton_Click");
                 Ui.WaitForAnswers();
                 Assert.Equal(4, colourModes);
-                var saved = Ui.Run(() => new ScanSettings());
+                // Read back from the settings file, as on the next start.
+                var saved = Ui.Run(() => { TorlaTro.Properties.Settings.Default.Reload(); return new ScanSettings(); });
                 Assert.Equal("200", saved.Resolution);
                 Assert.Equal("#FF0080", saved.DropoutColor1);
                 // With DTWAIN logging on, the scanner calls are logged beside the program's log.
