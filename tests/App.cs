@@ -59,6 +59,14 @@ namespace Tests
 
         public TreeView Tree => Get<TreeView>("DocumentTree");
 
+        /// <summary>Scan: the virtual source is chosen in the Select Source dialog and its pages scanned.</summary>
+        public void Scan()
+        {
+            Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
+            Click("scanAuto_Click");
+            Ui.WaitForAnswers();
+        }
+
         /// <summary>Closes what a failed test left open, then the main window.</summary>
         public void Dispose()
         {

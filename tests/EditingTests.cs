@@ -20,9 +20,7 @@ namespace Tests
         {
             var app = new App(server);
             Ui.Run(() => app.Get<ScanSettings>("scanSettings").DiscardBlankPages = !keepBlank);
-            Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
-            app.Click("scanAuto_Click");
-            Ui.WaitForAnswers();
+            app.Scan();
             return app;
         }
 
@@ -264,9 +262,7 @@ namespace Tests
             using (var app = new App(server))
             {
                 Environment.SetEnvironmentVariable("TORLATRO_SCANNER_PAGES", feeder);
-                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
-                app.Click("scanAuto_Click");
-                Ui.WaitForAnswers();
+                app.Scan();
                 Ui.WaitFor(() => app.Tree.Nodes.Count == 101 && app.Get<Ribbon>("MainRibbon").Enabled);
 
                 // The next scan offers to save the batch first; Yes uploads it and scans nothing.

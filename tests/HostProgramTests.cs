@@ -60,9 +60,7 @@ namespace Tests
             DateTime start = DateTime.Now.AddSeconds(-1);
             using (var app = new App(server))
             {
-                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
-                app.Click("scanAuto_Click");
-                Ui.WaitForAnswers();
+                app.Scan();
                 Ui.Run(() => app.Tree.SelectedNode = app.Tree.Nodes[0]);
                 Ui.Expect<Form>(dialog => Ui.Click(dialog, "OK"), "Print");
                 app.Click("PrintButton_Click");

@@ -20,14 +20,6 @@ namespace Tests
             Ui.Expect<Form>(dialog => Ui.Click(dialog, button), "Select Source");
         }
 
-        /// <summary>Selects the virtual source and scans its pages.</summary>
-        static void Scan(App app)
-        {
-            SelectSource("Select");
-            app.Click("scanAuto_Click");
-            Ui.WaitForAnswers();
-        }
-
         string[] Labels(App app) => Ui.Run(() => app.Tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
         static ScanSettings Settings(App app) => app.Get<ScanSettings>("scanSettings");
@@ -56,7 +48,7 @@ namespace Tests
         {
             using (var app = new App(server))
             {
-                Scan(app);
+                app.Scan();
                 Assert.Equal(new[] { "BETA2026121400000001", "ACME2026121400000002", "Missing Barcode", "Missing Barcode" }, Labels(app));
                 Assert.Equal("2 of 4 documents needs barcode correction", Ui.Run(() => app.Get<Label>("InfoLabel").Text));
                 Assert.Equal(new[] { Color.Black, Color.Black, Color.Red, Color.Red }, Ui.Run(() => app.Tree.Nodes.Cast<TreeNode>().Select(n => n.ForeColor).ToArray()));

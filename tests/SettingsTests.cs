@@ -135,9 +135,7 @@ namespace Tests
             using (var app = new App(server))
             {
                 // The preview (and its Test Settings button) shows when a page is selected.
-                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
-                app.Click("scanAuto_Click");
-                Ui.WaitForAnswers();
+                app.Scan();
                 Ui.Run(() => app.Tree.SelectedNode = app.Tree.Nodes[2]);
                 bool scanned = false, reprocessed = false;
                 Ui.Expect<SettingsForm>(form =>
@@ -247,9 +245,7 @@ namespace Tests
         {
             using (var app = new App(server))
             {
-                Ui.Expect<Form>(dialog => Ui.Click(dialog, "Select"), "Select Source");
-                app.Click("scanAuto_Click");
-                Ui.WaitForAnswers();
+                app.Scan();
                 string[] files = Ui.Run(() => app.Tree.Nodes.Cast<ScanTreeNode>().SelectMany(n => new[] { n.ScannedImage.FileName, n.ScannedImage.UnprocessedFileName }).ToArray());
 
                 Ui.ExpectMessage("No");
