@@ -41,18 +41,8 @@ namespace TorlaTro
                 return;
             }
 
-            // The same rules as an edit in the document tree: upper case, and only A-Z and 0-9
-            // when alphanumeric only is set.
-            string barcode = BarcodeInput.Text.ToUpper();
-            if (scanSettings.BarcodeAlphaNumericOnly)
-            {
-                string filtered = "";
-                foreach (char c in barcode)
-                {
-                    if ((c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9')) filtered += c;
-                }
-                barcode = filtered;
-            }
+            // The same rules as an edit in the document tree.
+            string barcode = TreeViewBarcodeEntry.FilterBarcode(BarcodeInput.Text, scanSettings);
             Logger.WriteLine("Barcode entered: " + barcode, Logger.FACILITY_USER);
             EnteredBarcodeText = barcode;
             dUtils.WasSuccess();

@@ -87,40 +87,7 @@ namespace TorlaTro
 
             else
             {
-                string userSubmittedBarcode = e.Label.ToUpper();
-
-                // Just in case remove any edge case special characters the backing OS may allow
-                // like '\n' '\t' or similar. Keeping only alpha (A-Z) and numeric (0-9).
-
-                if (Settings.BarcodeAlphaNumericOnly)
-                {
-                    // An input made only of filtered characters ends up as an empty barcode here,
-                    // because the blank check above ran on the unfiltered label.
-                    userSubmittedBarcode = "";
-                    string erroredBarcode = e.Label.ToUpper();
-                    for (int i = 0; i < erroredBarcode.Length; i++)
-                    {
-                        // Get char we want to filter:
-                        char c = erroredBarcode[i];
-                        // Filtering runs after ToUpper, so only 65-90 (A-Z) and 48-57 (0-9)
-                        // survive; "ab-1\n" becomes "AB1".
-                        int bar = c;
-
-                        // If it's within bounds of alpha num, fall through to add it to output 
-                        if ((bar >= 65 && bar <= 90) || (bar >= 48 && bar <= 57))
-                        {   
-                        }
-                        else
-                        {   
-                            Logger.WriteLine("Special char filtered: " + c + " - " + bar, 2);
-                            // the char we don't want, therefor skip concat and continue.
-                            continue;
-                        }
-
-                        // Else it's a char we want to concat to output.
-                        userSubmittedBarcode += (char)bar;
-                    }
-                }
+                string userSubmittedBarcode = FilterBarcode(e.Label, Settings);
 
                 Logger.WriteLine("Final barcode: " + userSubmittedBarcode, 2);
 
@@ -136,6 +103,50 @@ namespace TorlaTro
                 // text set above with the raw label.
                 stopEdit(e);
             }
+        }
+
+        /// <summary>
+        /// Upper case, and with alphanumeric only set, only A-Z and 0-9 kept. Used by the tree edit
+        /// and by BarcodeEntryForm.
+        /// </summary>
+        internal static string FilterBarcode(string label, ScanSettings settings)
+        {
+            string userSubmittedBarcode = label.ToUpper();
+
+            // Just in case remove any edge case special characters the backing OS may allow
+            // like '\n' '\t' or similar. Keeping only alpha (A-Z) and numeric (0-9).
+
+            if (settings.BarcodeAlphaNumericOnly)
+            {
+                // An input made only of filtered characters ends up as an empty barcode here,
+                // because the callers' blank check runs on the unfiltered label.
+                userSubmittedBarcode = "";
+                string erroredBarcode = label.ToUpper();
+                for (int i = 0; i < erroredBarcode.Length; i++)
+                {
+                    // Get char we want to filter:
+                    char c = erroredBarcode[i];
+                    // Filtering runs after ToUpper, so only 65-90 (A-Z) and 48-57 (0-9)
+                    // survive; "ab-1\n" becomes "AB1".
+                    int bar = c;
+
+                    // If it's within bounds of alpha num, fall through to add it to output 
+                    if ((bar >= 65 && bar <= 90) || (bar >= 48 && bar <= 57))
+                    {   
+                    }
+                    else
+                    {   
+                        Logger.WriteLine("Special char filtered: " + c + " - " + bar, 2);
+                        // the char we don't want, therefor skip concat and continue.
+                        continue;
+                    }
+
+                    // Else it's a char we want to concat to output.
+                    userSubmittedBarcode += (char)bar;
+                }
+            }
+
+            return userSubmittedBarcode;
         }
 
         private void startEdit(System.Windows.Forms.TreeNodeMouseClickEventArgs e)
