@@ -33,8 +33,7 @@ namespace Tests
         public void LogFileOpensTheLogInNotepad()
         {
             string log = Logger.getLogPath().Replace('\\', '/') + "/TorlaTro.log";
-            Directory.CreateDirectory(Path.GetDirectoryName(log));
-            File.AppendAllText(log, "log line for notepad\n");
+            Logger.WriteLine("log line for notepad");
             using (var app = new App(server))
             {
                 app.Click("LogFileButton_Click");

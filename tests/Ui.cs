@@ -27,6 +27,7 @@ namespace Tests
         static readonly List<Answer> answers = new List<Answer>();
         public static readonly List<string> Messages = new List<string>();
         public static Exception Unhandled;
+        static Exception answerError;
 
         /// <summary>Started on first use, not in a static constructor: the UI thread reads this class's fields.</summary>
         static void Start()
@@ -63,7 +64,16 @@ namespace Tests
                 if (Environment.GetEnvironmentVariable("UI_TRACE") != null) Console.WriteLine("open: " + form.GetType().Name + " visible " + form.Visible + " waiting for " + next.What);
                 if (form == host || !form.Visible || !next.Match(form)) continue;
                 lock (answers) answers.Remove(next);
-                form.BeginInvoke(new MethodInvoker(() => next.Act(form)));
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    // Mono drops an exception thrown here: it fails the test instead, and the dialog closes.
+                    try { next.Act(form); }
+                    catch (Exception error)
+                    {
+                        answerError = error;
+                        form.Close();
+                    }
+                }));
                 return;
             }
         }
@@ -118,16 +128,28 @@ namespace Tests
             Run<object>(() => { action(); return null; });
         }
 
+        /// <summary>Runs func on the UI thread; after three minutes the open dialogs are closed and the test fails.</summary>
         public static T Run<T>(Func<T> func)
         {
             lock (answers) Start();
             T result = default(T);
             Exception error = null;
-            host.Invoke(new MethodInvoker(() =>
+            IAsyncResult call = host.BeginInvoke(new MethodInvoker(() =>
             {
                 try { result = func(); }
                 catch (Exception e) { error = e; }
             }));
+            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromMinutes(3)))
+            {
+                string open = Pending();
+                host.BeginInvoke(new MethodInvoker(() =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) form.Close();
+                }));
+                call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(10));
+                error = new TimeoutException("hung on a dialog; dialogs not answered: " + open);
+            }
+            error = error ?? Interlocked.Exchange(ref answerError, null);
             if (error != null) throw new TargetInvocationException(error);
             return result;
         }
@@ -160,6 +182,7 @@ namespace Tests
             lock (answers) answers.Clear();
             lock (Messages) Messages.Clear();
             Unhandled = null;
+            answerError = null;
         }
 
         public static object Field(object target, string name)

@@ -43,6 +43,7 @@ const int ERR_BAD_HANDLE = -1002;
 const int ERR_SOURCE_NOT_OPEN = -1003;
 const int ERR_NO_SOURCE = -1004;
 const int ERR_SOURCE_SELECTION_CANCELLED = -1050;
+const int ERR_FILE_WRITE = -1051;
 const int TRUE = 1;
 const int FALSE = 0;
 
@@ -91,9 +92,19 @@ static void Release(IntPtr handle)
 lock (handles) handles.Remove(handle.ToInt64());
 }
 
-static void Trace(string call)
+/// <summary>Logs a call; a log file that cannot be written gives false, never an exception (the library is native).</summary>
+static bool Trace(string call)
 {
-if (twainLog != null) File.AppendAllText(twainLog, DateTime.Now.ToString("HH:mm:ss.fff ") + call + Environment.NewLine);
+if (twainLog == null) return true;
+try
+{
+File.AppendAllText(twainLog, DateTime.Now.ToString("HH:mm:ss.fff ") + call + Environment.NewLine);
+return true;
+}
+catch (Exception)
+{
+return false;
+}
 }
 
 static int Fail(int error)
@@ -144,6 +155,7 @@ case ERR_BAD_HANDLE: text = "Invalid source or array handle"; break;
 case ERR_SOURCE_NOT_OPEN: text = "Source is not open"; break;
 case ERR_NO_SOURCE: text = "No such source"; break;
 case ERR_SOURCE_SELECTION_CANCELLED: text = "Source selection was cancelled"; break;
+case ERR_FILE_WRITE: text = "The log file cannot be written"; break;
 default: text = error == 0 ? "No error" : "Error " + error; break;
 }
 buffer.Clear().Append(text.Length > maxLength ? text.Substring(0, maxLength) : text);
@@ -153,8 +165,9 @@ return text.Length;
 public static int DTWAIN_SetTwainLog(uint flags, string fileName)
 {
 twainLog = flags == 0 || string.IsNullOrEmpty(fileName) ? null : fileName;
-Trace("DTWAIN_SetTwainLog " + flags);
-return TRUE;
+if (Trace("DTWAIN_SetTwainLog " + flags)) return TRUE;
+twainLog = null;
+return Fail(ERR_FILE_WRITE);
 }
 
 public static int DTWAIN_EnumSources(ref IntPtr array)
