@@ -126,7 +126,16 @@ namespace System.Windows.Forms
     {
         readonly Button button;
 
-        public RibbonButton() : base(new Button { AutoSize = true, TextImageRelation = TextImageRelation.ImageAboveText })
+        /// <summary>The ribbon's buttons take no focus when clicked, as the program's Enter/Leave logic expects.</summary>
+        class UnfocusedButton : Button
+        {
+            public UnfocusedButton()
+            {
+                SetStyle(ControlStyles.Selectable, false);
+            }
+        }
+
+        public RibbonButton() : base(new UnfocusedButton { AutoSize = true, TextImageRelation = TextImageRelation.ImageAboveText })
         {
             button = (Button)Control;
             button.Click += (sender, e) => Click?.Invoke(this, e);
