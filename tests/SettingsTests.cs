@@ -167,9 +167,13 @@ namespace Tests
                 {
                     Ui.Click(form, "Add..");
                 });
+                string nameBox = null;
                 Ui.Expect<InputModal>(modal =>
                 {
-                    Ui.Find<TextBox>(modal, "Input").Text = "Night";
+                    var input = Ui.Find<TextBox>(modal, "Input");
+                    var question = Ui.Find<Label>(modal, "Question");
+                    nameBox = input.Width > 200 && question.Height >= question.PreferredHeight ? "shown" : input.Bounds + " " + question.Bounds;
+                    input.Text = "Night";
                     Ui.Click(modal, "OK");
                 });
                 Ui.Expect<ProfileManagerForm>(form =>
@@ -183,6 +187,8 @@ namespace Tests
                 Ui.WaitForAnswers();
                 var selector = app.Get<RibbonComboBox>("ProfileSelector");
                 Assert.Equal(new[] { "Night", "Default" }, Ui.Run(() => selector.DropDownItems.Select(i => i.Text).ToArray()));
+                // The question and the name box span the dialog, above its buttons.
+                Assert.Equal("shown", nameBox);
 
                 var settings = app.Get<ScanSettings>("scanSettings");
                 Ui.Run(() => { settings.Resolution = "200"; settings.SaveSettings(); });

@@ -82,7 +82,7 @@ namespace TorlaTro
             this.FormWrapper.ColumnCount = 1;
             this.FormWrapper.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.FormWrapper.Controls.Add(this.MainWrapper, 0, 0);
-            this.FormWrapper.Controls.Add(this.ButtonWrapper, 1, 0);
+            this.FormWrapper.Controls.Add(this.ButtonWrapper, 0, 1);
             this.FormWrapper.Dock = System.Windows.Forms.DockStyle.Fill;
             this.FormWrapper.Location = new System.Drawing.Point(0, 0);
             this.FormWrapper.Name = "FormWrapper";

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TorlaTro
@@ -24,6 +25,9 @@ namespace TorlaTro
         public InputModal()
         {
             InitializeComponent();
+            // Mono scales this dialog by font (base 6x13) before it counts its caption, so the client
+            // area comes out a caption short: the designer's client size is set again, scaled.
+            ClientSize = Size.Round(new SizeF(278 * CurrentAutoScaleDimensions.Width / 6F, 78 * CurrentAutoScaleDimensions.Height / 13F));
             dUtils = new DialogUtils(this, null);
         }
 
