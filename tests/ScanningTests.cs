@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AnEmptyFeederStopsTheScan()
+        public void AnEmptyFeederStopsTheScanOrWaitsForPaper()
         {
             string empty = Path.Combine(server.OutDir, "empty-feeder");
             Directory.CreateDirectory(empty);
@@ -85,6 +85,16 @@ namespace Tests
                 Ui.WaitForAnswers();
                 Assert.Empty(Labels(app));
                 Assert.Equal("Document Feeder is empty.  Scanning will start after paper is added.", Ui.Messages.Single());
+
+                // Paper put in while the program waits is scanned.
+                Ui.Expect<Form>(box =>
+                {
+                    File.Copy(Path.Combine(LiveConnectServer.RepoRoot, "stubs", "scanner", "page01.png"), Path.Combine(empty, "page01.png"));
+                    Ui.Click(box, "OK");
+                }, "No Paper");
+                app.Click("scanAuto_Click");
+                Ui.WaitForAnswers();
+                Assert.Equal(new[] { "BETA2026121400000001" }, Labels(app));
             }
         }
     }

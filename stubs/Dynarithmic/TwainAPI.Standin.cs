@@ -250,16 +250,22 @@ lastError = 0;
 return sourceHandle;
 }
 
-/// <summary>Opening the source lays the pages of the page folder in its feeder.</summary>
+/// <summary>Lays the pages of the page folder in the feeder.</summary>
+static void LoadFeeder()
+{
+string folder = PageFolder();
+var pages = Directory.Exists(folder) ? Directory.GetFiles(folder).Where(f => f.EndsWith(".png", StringComparison.OrdinalIgnoreCase)
+|| f.EndsWith(".tif", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase)) : new string[0];
+source.Feeder = new Queue<string>(pages.OrderBy(f => f, StringComparer.Ordinal));
+}
+
+/// <summary>Opening the source loads its feeder from the page folder.</summary>
 public static int DTWAIN_OpenSource(IntPtr handle)
 {
 Trace("DTWAIN_OpenSource");
 if (!initialized) return Fail(ERR_NOT_INITIALIZED);
 if (!IsSource(handle, false)) return FALSE;
-string folder = PageFolder();
-var pages = Directory.Exists(folder) ? Directory.GetFiles(folder).Where(f => f.EndsWith(".png", StringComparison.OrdinalIgnoreCase)
-|| f.EndsWith(".tif", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase)) : new string[0];
-source.Feeder = new Queue<string>(pages.OrderBy(f => f, StringComparer.Ordinal));
+LoadFeeder();
 source.Open = true;
 return TRUE;
 }
@@ -274,7 +280,13 @@ return TRUE;
 
 public static int DTWAIN_IsDeviceOnLine(IntPtr handle) { return IsSource(handle) ? TRUE : FALSE; }
 public static bool DTWAIN_IsFeederSupported(IntPtr handle) { return IsSource(handle); }
-public static int DTWAIN_IsFeederLoaded(IntPtr handle) { return IsSource(handle) && source.Feeder.Count > 0 ? TRUE : FALSE; }
+/// <summary>An empty feeder takes the pages put in the page folder meanwhile, as paper added to a real feeder.</summary>
+public static int DTWAIN_IsFeederLoaded(IntPtr handle)
+{
+if (!IsSource(handle)) return FALSE;
+if (source.Feeder.Count == 0) LoadFeeder();
+return source.Feeder.Count > 0 ? TRUE : FALSE;
+}
 public static int DTWAIN_EnableFeeder(IntPtr handle, bool enable) { Trace("DTWAIN_EnableFeeder " + enable); return Set(handle, () => source.FeederEnabled = enable); }
 public static int DTWAIN_EnableAutoFeed(IntPtr handle, bool enable) { return Set(handle, () => source.AutoFeed = enable); }
 public static bool DTWAIN_IsDuplexSupported(IntPtr handle) { return IsSource(handle); }
