@@ -86,6 +86,12 @@ namespace Tests
                 Assert.Equal(page, Stored(app, 1));
                 using (var unprocessed = Page(app, 1).getUnprocessedImage())
                     Assert.Equal(MainForm.TEXT_MISSING_BARCODE, BarcodeScanner.scan(app.Get<ScanSettings>("scanSettings"), (Bitmap)unprocessed, false) == "ACME2026121400000002" ? MainForm.TEXT_MISSING_BARCODE : "upside down");
+
+                // No shortcut while a node's label is edited (Mono sends the edit box's keys to the form).
+                Handle(app, "DocumentTree_NodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(Ui.Run(() => app.Tree.Nodes[1]), MouseButtons.Left, 2, 0, 0));
+                Handle(app, "MainForm_KeyDown", new KeyEventArgs(Keys.Left));
+                Handle(app, "MainForm_KeyUp", new KeyEventArgs(Keys.Left));
+                Assert.Equal(page, Stored(app, 1));
             }
         }
 
@@ -103,6 +109,9 @@ namespace Tests
                 Assert.Equal(MainForm.TEXT_MISSING_BARCODE, Labels(app)[2]);
 
                 Ui.Run(() => settings.BarcodeAlphaNumericOnly = true);
+                EditLabel(app, node, "- -");
+                Assert.True(Ui.Run(() => node.IsEditing));
+                Assert.Equal(MainForm.TEXT_MISSING_BARCODE, Labels(app)[2]);
                 EditLabel(app, node, "acme-2026 1214 0000 0009");
                 Assert.Equal("ACME2026121400000009", Labels(app)[2]);
                 Assert.True(Page(app, 2).UserManualOverrideFlag);

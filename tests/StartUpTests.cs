@@ -127,11 +127,11 @@ namespace Tests
                     form.Dispose();
                     return entered;
                 }
-                bool blankError, okError, cancelError;
-                return new object[] { Enter("", "OK", out blankError), blankError, Enter("acme-2026 12", "OK", out okError), okError,
-                    Enter("ACME1", "Cancel", out cancelError) };
+                bool blankError, filteredError, okError, cancelError;
+                return new object[] { Enter("", "OK", out blankError), blankError, Enter("- -", "OK", out filteredError), filteredError,
+                    Enter("acme-2026 12", "OK", out okError), okError, Enter("ACME1", "Cancel", out cancelError) };
             });
-            Assert.Equal(new object[] { null, true, "ACME202612", false, null }, results);
+            Assert.Equal(new object[] { null, true, null, true, "ACME202612", false, null }, results);
         }
 
         [Fact]

@@ -35,14 +35,14 @@ namespace TorlaTro
         private void OKButton_Click(object sender, EventArgs e)
         {
             dUtils.StartLoading();
-            if (BarcodeInput.Text.Length == 0)
+            // The same rules as an edit in the document tree.
+            string barcode = TreeViewBarcodeEntry.FilterBarcode(BarcodeInput.Text, scanSettings);
+            if (barcode.Length == 0)
             {
                 dUtils.WasError();
                 return;
             }
 
-            // The same rules as an edit in the document tree.
-            string barcode = TreeViewBarcodeEntry.FilterBarcode(BarcodeInput.Text, scanSettings);
             Logger.WriteLine("Barcode entered: " + barcode, Logger.FACILITY_USER);
             EnteredBarcodeText = barcode;
             dUtils.WasSuccess();

@@ -1298,6 +1298,8 @@ namespace TorlaTro
         {
             // only accept input if image is showing
             if (!ScanPreviewToolStrip.Enabled || ScanPreview.Image == null) return;
+            // Mono: the tree's label editor sends its keys to the form; no shortcut while a label is edited.
+            if (DocumentTree.LabelEdit) return;
 
             string action = keyboardShortcutManager.which(e);
 

@@ -79,7 +79,7 @@ namespace TorlaTro
                 stopEdit(e);
             }
 
-            else if (e.Label.Length == 0)
+            else if (FilterBarcode(e.Label, Settings).Length == 0)
             {
                 // Prevents the barcode from being blank
                 invalidEdit(e, "The barcode text cannot be blank");
@@ -118,8 +118,6 @@ namespace TorlaTro
 
             if (settings.BarcodeAlphaNumericOnly)
             {
-                // An input made only of filtered characters ends up as an empty barcode here,
-                // because the callers' blank check runs on the unfiltered label.
                 userSubmittedBarcode = "";
                 string erroredBarcode = label.ToUpper();
                 for (int i = 0; i < erroredBarcode.Length; i++)
