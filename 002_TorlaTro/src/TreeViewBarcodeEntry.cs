@@ -63,6 +63,7 @@ namespace TorlaTro
         {
             // A null Label means no new text was committed, including the cancel raised by the
             // preload in NodeMouseDoubleClick.
+            string userSubmittedBarcode = e.Label == null ? null : FilterBarcode(e.Label, Settings);
             if (e.Label == null)
             {
                 // The edit was cancelled; when reusing the last entered barcode,
@@ -79,7 +80,7 @@ namespace TorlaTro
                 stopEdit(e);
             }
 
-            else if (FilterBarcode(e.Label, Settings).Length == 0)
+            else if (userSubmittedBarcode.Length == 0)
             {
                 // Prevents the barcode from being blank
                 invalidEdit(e, "The barcode text cannot be blank");
@@ -87,8 +88,6 @@ namespace TorlaTro
 
             else
             {
-                string userSubmittedBarcode = FilterBarcode(e.Label, Settings);
-
                 Logger.WriteLine("Final barcode: " + userSubmittedBarcode, 2);
 
                 ScanTreeNode node = (ScanTreeNode) e.Node;
