@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TorlaTro
@@ -24,6 +25,16 @@ namespace TorlaTro
             // it is set.
             ErrorThreshold = 0;
         }
+        /// <summary>
+        /// A size given in the designer's base font (6x13), scaled as the form's controls are by
+        /// AutoScaleMode.Font; the same size on Windows at that font, larger with Mono's font.
+        /// </summary>
+        public static Size ScaledByFont(ContainerControl form, int width, int height)
+        {
+            SizeF font = form.CurrentAutoScaleDimensions;
+            return Size.Round(new SizeF(width * font.Width / 6F, height * font.Height / 13F));
+        }
+
         public void SetErrorMessage(string sMessage)
         {
             ErrorMessage = sMessage;

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace TorlaTro
@@ -27,7 +26,7 @@ namespace TorlaTro
             InitializeComponent();
             // Mono scales this dialog by font (base 6x13) before it counts its caption, so the client
             // area comes out a caption short: the designer's client size is set again, scaled.
-            ClientSize = Size.Round(new SizeF(278 * CurrentAutoScaleDimensions.Width / 6F, 78 * CurrentAutoScaleDimensions.Height / 13F));
+            ClientSize = DialogUtils.ScaledByFont(this, 278, 78);
             dUtils = new DialogUtils(this, null);
         }
 

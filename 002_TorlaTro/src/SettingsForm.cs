@@ -208,8 +208,7 @@ namespace TorlaTro
             {
                 // With no preview image, the form shrinks to the settings column and the preview
                 // area is hidden. Mono scales the controls by font (base 6x13): the size follows.
-                SizeF scale = new SizeF(CurrentAutoScaleDimensions.Width / 6F, CurrentAutoScaleDimensions.Height / 13F);
-                this.Size = Size.Round(new SizeF(335 * scale.Width, 570 * scale.Height));
+                this.Size = DialogUtils.ScaledByFont(this, 335, 570);
             }
 
             DeskewImage.Checked = scanSettings.DeskewPage;
