@@ -110,6 +110,16 @@ namespace Tests
             Assert.Contains("\"41\": {\"status\": \"PRINTED\"", File.ReadAllText(Path.Combine(server.OutDir, "jobs.json")));
             Assert.Equal("Unknown print job 99", printing.GalviLioUpdatePrintJob(
                 new EvnoTraPrinting.PrintFile { PrinterJobID = "99" }, "PRINT1", "FAILED", "jam"));
+
+            // Jobs without queue or orientation, with one file name, fetched from another system.
+            var other = new List<EvnoTraPrinting.PrintFile>();
+            Assert.Null(printing.GalviLioGetJobs("archive", "PRINT2", folder, ref other));
+            Assert.Equal(new[] { "43", "44" }, other.Select(f => f.PrinterJobID));
+            Assert.Null(other[0].Orientation);
+            Assert.Equal(2, other.Select(f => f.FileName).Where(File.Exists).Distinct().Count());
+            Assert.Null(printing.GalviLioUpdatePrintJob(other[0], "PRINT2", "PRINTED", ""));
+            Assert.Contains("\"43\": {\"status\": \"PRINTED\", \"errorMessage\": \"\", \"system\": \"archive\"}",
+                File.ReadAllText(Path.Combine(server.OutDir, "jobs.json")));
         }
     }
 }

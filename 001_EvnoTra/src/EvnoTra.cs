@@ -140,8 +140,6 @@ namespace EvnoTra
                     }
 
                     LCResponseStream.Close();
-                    
-                    if (response != null) response.Close();
 
                     JObject joLCResponse = null;
 
@@ -153,6 +151,9 @@ namespace EvnoTra
                         if (bDebugMode) Console.WriteLine("Response: " + joLCResponse);
                     }
                     else if (bDebugMode) Console.WriteLine("Response: " + sLCResponse);
+
+                    // Closed only after its content type has been read.
+                    if (response != null) response.Close();
 
                     return joLCResponse;
                 }

@@ -74,21 +74,23 @@ namespace EvnoTra
                 for (int i = 0; i < arrayOfFiles.Count; i++)
                 {
                     PrintFile printFile = new PrintFile();
+                    // The job is updated later on the system it was fetched from.
+                    printFile.System = system;
 
                     byte[] pdfBytes = System.Convert.FromBase64String(arrayOfFiles[i].content.Replace("\n", ""));
 
-                    if (arrayOfFiles[i].filename.ToString() != null)
+                    if (arrayOfFiles[i].filename != null)
                     {
-                        printFile.ShortFileName = System.DateTime.Now.ToString("HHmmss") + "-Job_" + printFile.FileName + Path.GetFileName(arrayOfFiles[i].filename.ToString());
+                        printFile.ShortFileName = System.DateTime.Now.ToString("HHmmss") + "-Job_" + arrayOfFiles[i].printJobId + "_" + Path.GetFileName(arrayOfFiles[i].filename.ToString());
                         printFile.FileName = sStorageFolder + printFile.ShortFileName;
 
                         File.WriteAllBytes(printFile.FileName, pdfBytes);
                     }
-                    if (arrayOfFiles[i].printerQueue.ToString() != null)
+                    if (arrayOfFiles[i].printerQueue != null)
                     {
                         printFile.PrinterQueue = arrayOfFiles[i].printerQueue.ToString();
                     }
-                    if (arrayOfFiles[i].printFileType.ToString() != null)
+                    if (arrayOfFiles[i].printFileType != null)
                     {
                         printFile.FileType = arrayOfFiles[i].printFileType.ToString();
                     }
@@ -96,7 +98,7 @@ namespace EvnoTra
                     {
                         printFile.PrinterJobID = arrayOfFiles[i].printJobId.ToString();
                     }
-                    if (arrayOfFiles[i].pdfOrientation.ToString() != null)
+                    if (arrayOfFiles[i].pdfOrientation != null)
                     {
                         printFile.Orientation = arrayOfFiles[i].pdfOrientation.ToString();
                     }

@@ -87,7 +87,7 @@ def get_jobs(st, req, headers):
             content = f.read()
         files.append({"filename": os.path.basename(job["file"]), "printJobId": job["printJobId"],
                       "filesize": str(len(content)), "printFileType": job["printFileType"],
-                      "printerQueue": job["printerQueue"], "pdfOrientation": job["pdfOrientation"],
+                      "printerQueue": job.get("printerQueue"), "pdfOrientation": job.get("pdfOrientation"),
                       "content": base64.b64encode(content).decode()})
     return ok({"printServerId": server, "recordCount": len(files), "lcEncodedFiles": files})
 
@@ -98,7 +98,8 @@ def update_job(st, req, headers):
     job_id = str(req.get("printJobID"))
     if job_id not in {str(j["printJobId"]) for j in st.data.get("printJobs", [])}:
         return fail("Unknown print job " + job_id)
-    st.jobs[job_id] = {"status": req.get("status"), "errorMessage": req.get("errorMessage")}
+    st.jobs[job_id] = {"status": req.get("status"), "errorMessage": req.get("errorMessage"),
+                       "system": (req.get("lc_options") or {}).get("setsys")}
     os.makedirs(st.out, exist_ok=True)
     with open(os.path.join(st.out, "jobs.json"), "w") as f:
         json.dump(st.jobs, f)
