@@ -78,6 +78,14 @@ namespace Tests
                 Handle(app, "ScanPreview_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 Assert.Equal(page, Ui.Run(() => preview.Image.Size));
 
+                // In a box narrower than the page, the page's width fills the box and sets the scale.
+                Ui.Run(() => { preview.Dock = DockStyle.None; preview.Size = new Size(300, 600); });
+                Handle(app, "ScanPreview_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 250, 0));
+                Handle(app, "ScanPreview_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 250, 300, 0));
+                Assert.Equal(new Size((int)(150 * (page.Width / 300f)), (int)(50 * (page.Width / 300f))), Ui.Run(() => preview.Image.Size));
+                Handle(app, "ScanPreview_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Ui.Run(() => preview.Dock = DockStyle.Fill);
+
                 Handle(app, "PreviewRotateButton_DropDownItemClicked", new ToolStripItemClickedEventArgs(app.Get<ToolStripMenuItem>("rightToolStripMenuItem")));
                 Assert.Equal(new Size(page.Height, page.Width), Stored(app, 1));
                 Handle(app, "PreviewRotateButton_DropDownItemClicked", new ToolStripItemClickedEventArgs(app.Get<ToolStripMenuItem>("degreesToolStripMenuItem")));
@@ -230,6 +238,13 @@ namespace Tests
                 Assert.StartsWith("Found 2 images with erroneous missing barcodes!", Ui.Messages.Last());
 
                 Ui.Run(() => { app.Tree.Nodes.RemoveAt(4); app.Tree.Nodes.RemoveAt(3); });
+                // An invalid barcode is refused also when no barcode is missing.
+                Ui.Run(() => app.Tree.Nodes[1].Text = "ACME1");
+                Ui.ExpectMessage("OK");
+                app.Click("UploadBatchButton_Click");
+                Ui.WaitForAnswers();
+                Assert.StartsWith("Found 1 images with erroneous missing barcodes!", Ui.Messages.Last());
+                Ui.Run(() => app.Tree.Nodes[1].Text = MainForm.TEXT_MISSING_BARCODE);
                 var evnoTra = app.Get<EvnoTra.EvnoTraScanning>("EvnoTraion");
                 string url = evnoTra.sLiveconnectURL;
                 evnoTra.sLiveconnectURL = "https://localhost:" + LiveConnectServer.FreePort();
@@ -239,9 +254,9 @@ namespace Tests
                 app.Click("UploadBatchButton_Click");
                 Ui.WaitForAnswers();
                 Ui.WaitFor(() => app.Get<Ribbon>("MainRibbon").Enabled);
-                Assert.Equal("Found 1 documents of 3 with missing barcodes.\nUpload batch?", Ui.Messages[1]);
-                Assert.Equal("Failure uploading batch.  Check LiveConnect logs.", Ui.Messages[2]);
-                Assert.StartsWith("There was a problem uploading the current batch.", Ui.Messages[3]);
+                Assert.Equal("Found 1 documents of 3 with missing barcodes.\nUpload batch?", Ui.Messages[2]);
+                Assert.Equal("Failure uploading batch.  Check LiveConnect logs.", Ui.Messages[3]);
+                Assert.StartsWith("There was a problem uploading the current batch.", Ui.Messages[4]);
                 Assert.Equal(3, Labels(app).Length);
 
                 evnoTra.sLiveconnectURL = url;

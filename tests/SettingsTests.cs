@@ -113,6 +113,15 @@ namespace Tests
                 var saved = Ui.Run(() => { TorlaTro.Properties.Settings.Default.Reload(); return new ScanSettings(); });
                 Assert.Equal("200", saved.Resolution);
                 Assert.Equal("#FF0080", saved.DropoutColor1);
+                // The pink's hue range runs past the end of the hue circle on to red ink just above 0.
+                saved.TiffColorDepth = 24;
+                using (var ink = new System.Drawing.Bitmap(20, 20))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(ink)) g.Clear(System.Drawing.Color.FromArgb(255, 40, 0));
+                    ink.SetResolution(saved.TiffResolution, saved.TiffResolution);
+                    using (var result = new ScannedImage(saved).applyImageProcessing(ink))
+                        Assert.Equal(System.Drawing.Color.White.ToArgb(), result.GetPixel(10, 10).ToArgb());
+                }
                 // With DTWAIN logging on, the scanner calls are logged beside the program's log.
                 app.Click("scanAuto_Click");
                 Assert.Contains("DTWAIN_AcquireBufferedEx", File.ReadAllText(twainLog));
@@ -143,9 +152,12 @@ namespace Tests
                     var preview = Ui.Find<PictureBox>(form, "settingsImagePreview");
                     var test = (ToolStripButton)Ui.Field(form, "toolStripTestSettingsButton");
                     var selected = form.previewImage;
+                    // The brightness on screen (all white at its highest) reaches the source.
+                    Ui.Find<NumericUpDown>(form, "BrightnessSetting").Value = 5;
                     test.PerformClick();
                     var first = form.previewImage;
-                    scanned = first != selected && preview.Image != null;
+                    using (var raw = first.getUnprocessedImage())
+                        scanned = first != selected && preview.Image != null && ImageProcessing.IsBlankPage(raw, 99.99m);
                     Ui.Find<TabControl>(form, "SettingsTabControl").SelectedIndex = 1;
                     test.PerformClick();
                     reprocessed = form.previewImage != first && preview.Image != null;
@@ -208,6 +220,26 @@ namespace Tests
                 app.Click("ManageProfileButton_Click");
                 Ui.WaitForAnswers();
                 Assert.Equal(new[] { "Default" }, Ui.Run(() => selector.DropDownItems.Select(i => i.Text).ToArray()));
+
+                // With every profile deleted, the manager opens again with only Add enabled.
+                Ui.Expect<ProfileManagerForm>(form =>
+                {
+                    Ui.Find<ListBox>(form, "ProfileListBox").SelectedItem = "Default";
+                    Ui.Click(form, "Delete...");
+                    Ui.Click(form, "Save");
+                });
+                Ui.ExpectMessage("Yes");
+                app.Click("ManageProfileButton_Click");
+                Ui.WaitForAnswers();
+                bool deleteEnabled = true;
+                Ui.Expect<ProfileManagerForm>(form =>
+                {
+                    deleteEnabled = Ui.Find<Button>(form, "DeleteButton").Enabled;
+                    Ui.Click(form, "Cancel");
+                });
+                app.Click("ManageProfileButton_Click");
+                Ui.WaitForAnswers();
+                Assert.False(deleteEnabled);
             }
         }
 

@@ -147,6 +147,18 @@ namespace Tests
                     settings.GetProfileManager().UpdateProfileList(new[] { "Colour", "Default", "Night" }.GetEnumerator());
                     Ui.Call(app.Form, "ReloadProfileSelector");
                 });
+                // A setting changed in memory stays changed when a setting not yet known is read or added.
+                var kept = Ui.Run(() =>
+                {
+                    var profiles = ((ScanSettings)Ui.Field(app.Form, "scanSettings")).GetProfileManager();
+                    profiles.SetSettingValue("Resolution", "150");
+                    profiles.GetSettingValue("NotYetRead");
+                    string afterRead = profiles.GetSettingValue("Resolution");
+                    profiles.SetSettingValue("Resolution", "100");
+                    profiles.SetSettingValue("NotYetAdded", "x");
+                    return new[] { afterRead, profiles.GetSettingValue("Resolution") };
+                });
+                Assert.Equal(new[] { "150", "100" }, kept);
                 var selector = app.Get<RibbonComboBox>("ProfileSelector");
                 Assert.Equal(new[] { "Colour", "Default", "Night" }, Ui.Run(() => selector.DropDownItems.Select(i => i.Text).ToArray()));
                 Assert.Equal(0, Ui.Run(() => selector.SelectedIndex));

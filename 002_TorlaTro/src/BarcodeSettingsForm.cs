@@ -109,14 +109,13 @@ namespace TorlaTro
             // By using Sender, one method could handle multiple ComboBoxes
             ComboBox CurrentComboBox = (System.Windows.Forms.ComboBox)sender;
 
-            // Always draw the background
-            Point itemOrigin = new Point(2, (e.Index * e.Bounds.Height) + 1 );
             // Index is -1 when the combo box paints its edit area with no selection; item 0 is
             // drawn in that case.
             int itemIndex = e.Index >= 0 ? e.Index : 0;
             // The background is always filled, even when there is no item to draw, so stale text
             // is cleared.
-            e.Graphics.FillRectangle(new System.Drawing.SolidBrush(CurrentComboBox.BackColor), new System.Drawing.Rectangle(itemOrigin, e.Bounds.Size));
+            using (Brush background = new System.Drawing.SolidBrush(CurrentComboBox.BackColor))
+                e.Graphics.FillRectangle(background, e.Bounds);
 
             // Drawing one of the items?
             if (itemIndex < CurrentComboBox.Items.Count)

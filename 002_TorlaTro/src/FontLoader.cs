@@ -48,16 +48,14 @@ namespace TorlaTro
 
             // Now add the font
             uint counter = 0;
-            // The same unmanaged copy feeds both the private collection and GDI, so both calls
-            // must come before the memory is freed below.
+            // The same unmanaged copy feeds both the private collection and GDI.
             pfc.AddMemoryFont(fontPtr, data.Length);
             // AddMemoryFont just adds it to the font collection. However, it won't be available for ordinary
             // use until we load it into GDI:
             AddFontMemResourceEx(fontPtr, (uint)data.Length, IntPtr.Zero, ref counter);
 
-            // The buffer is freed straight after both registrations, so nothing later in this
-            // method may use fontPtr.
-            Marshal.FreeCoTaskMem(fontPtr);
+            // The collection reads the font from this buffer for as long as it is used, so the
+            // buffer is not freed.
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace TorlaTro
             {
                 src_color = new Mat();
                 srcstore.CopyTo(src_color);
-                Cv2.CvtColor(src_color, src_color, ColorConversionCodes.BGR2RGB);
+                Cv2.CvtColor(src_color, src_color, ColorConversionCodes.GRAY2BGR);
             }
 
             // The Hough result no longer needs the binary image, so it is freed before the angle
@@ -352,12 +352,24 @@ namespace TorlaTro
 
             Mat mask = new Mat();
             Cv2.InRange(maskImg, rangeMin, rangeMax, mask);
+            // Hue wraps around at 180: the part of the range beyond either end continues at the
+            // other end, so reds near 180 are dropped with reds near 0.
+            Mat wrapMask = new Mat();
+            if (hue - dropoutSensitivity < 0)
+                Cv2.InRange(maskImg, new Scalar(hue - dropoutSensitivity + 180, 0, dropoutBrightness), new Scalar(180, 255, 255), wrapMask);
+            else if (hue + dropoutSensitivity > 180)
+                Cv2.InRange(maskImg, new Scalar(0, 0, dropoutBrightness), new Scalar(hue + dropoutSensitivity - 180, 255, 255), wrapMask);
+            if (!wrapMask.Empty()) Cv2.BitwiseOr(mask, wrapMask, mask);
+            wrapMask.Dispose();
             Cv2.CvtColor(mask, mask, ColorConversionCodes.GRAY2BGRA);
             if (DebugColorDropOut) PreviewImage(mask, "Color Hue Mask");
 
             // OR with a 255 mask turns the matched pixels white and leaves the others untouched.
             Cv2.BitwiseOr(img, mask, img);
             if (DebugColorDropOut) PreviewImage(img, "Image after Mask applied");
+            mask.Dispose();
+            hsvImg.Dispose();
+            maskImg.Dispose();
 
         }
 

@@ -40,8 +40,7 @@ namespace TorlaTro
                 case INFO: logger.Info(s1); break;
                 case ERROR: logger.Error(s1); break;
                 case WARN: logger.Warn(s1); break;
-                // FATAL is written at warning level.
-                case FATAL: logger.Warn(s1); break;
+                case FATAL: logger.Fatal(s1); break;
                 // Levels such as NONE go to the console and not to log4net.
                 default: System.Console.WriteLine(s1); break;
             }

@@ -85,6 +85,7 @@ namespace TorlaTro
             EditLiveConnectURLForm editForm = new EditLiveConnectURLForm(ref EvnoTraion);
             editForm.TopLevel = true;
             editForm.ShowDialog();
+            editForm.Dispose();
             dUtils.WasSuccess();
         }
 

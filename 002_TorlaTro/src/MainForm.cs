@@ -16,6 +16,7 @@ namespace TorlaTro
     using BitMiracle.LibTiff.Classic;
     using System.Diagnostics;
     using System.Threading;
+    using System.Runtime.InteropServices;
 
     /// <summary>
     /// This class provides the main user interface and logic for the graphical user interface (GUI).
@@ -60,6 +61,11 @@ namespace TorlaTro
         private TreeNode _lastSelectedNode = null;
 
         ActionBlock<ScanTreeNode> workerImageProcessingBlock;
+        // Held for the whole scan, so the callback that DTWAIN calls is not collected meanwhile.
+        private DTWAIN.DTwainCallback64 TwainCallback;
+
+        [DllImport("gdi32.dll")]
+        internal static extern bool DeleteObject(IntPtr hObject);
 
         private const int BATCH_SIZE_WARNING = 100; // everything over this number prompts user with warning
 
@@ -269,14 +275,15 @@ namespace TorlaTro
         private void initSettings()
         {
             scanSettings = new ScanSettings();
-            ScanPreview.Image = null;
-            // This can run on the DeleteBatchWorker thread, so the tree is cleared on the UI
-            // thread.
+            // This can run on the DeleteBatchWorker thread, so the preview and the tree are
+            // cleared on the UI thread.
             if (DocumentTree.InvokeRequired) {
                 DocumentTree.Invoke(new MethodInvoker(() => {
+                    ScanPreview.Image = null;
                     clearDocumentTree();
                 }));
             } else {
+                ScanPreview.Image = null;
                 clearDocumentTree();
             }
             ImportedFiles.Clear();
@@ -307,6 +314,9 @@ namespace TorlaTro
 
             treeViewBarcodeEntry = new TreeViewBarcodeEntry(scanSettings, DocumentTree);
             scannerHacks = new ScannerHacks();
+            // Removed first, so that each event has its handler once however often this runs.
+            this.StartLoadingImages -= new EventHandler(ScannedImagesStartLoading);
+            this.DoneLoadingImages -= new EventHandler(ScannedImagesDoneLoading);
             this.StartLoadingImages += new EventHandler(ScannedImagesStartLoading);
             this.DoneLoadingImages += new EventHandler(ScannedImagesDoneLoading);
         }
@@ -618,7 +628,7 @@ namespace TorlaTro
                 DTWAIN.DTWAIN_EnableMsgNotify(TRUE);
 
                 // Setting the callback function
-                DTWAIN.DTwainCallback64 TwainCallback = new DTWAIN.DTwainCallback64(TwainCallbackProc);
+                TwainCallback = new DTWAIN.DTwainCallback64(TwainCallbackProc);
                 DTWAIN.DTWAIN_SetCallback64(TwainCallback, 0);
 
                 int iAcquireStatus = 0;
@@ -674,6 +684,7 @@ namespace TorlaTro
                 workerImageProcessingBlock.Completion.Wait();
             } catch ( AggregateException ex ) {
                 Logger.WriteLine(ex.InnerException.Message + "\n" + ex.InnerException.StackTrace, Logger.FACILITY_HIGH_PRIORITY );
+                EndScanning(pArray, dsSelectedSource, DoneLoadingImages, this);
                 throw ex.InnerException;
             }
 
@@ -745,7 +756,10 @@ namespace TorlaTro
             // are copied into a tree node and posted for processing.
             if (wParam == DTWAIN.DTWAIN_TN_QUERYPAGEDISCARD) { 
                 IntPtr pCurImage = DTWAIN.DTWAIN_GetCurrentAcquiredImage(dsSelectedSource);
-                using (Bitmap finalImage = (Bitmap)Image.FromHbitmap(DTWAIN.DTWAIN_ConvertDIBToBitmap(pCurImage, IntPtr.Zero), IntPtr.Zero)) {
+                IntPtr hBitmap = DTWAIN.DTWAIN_ConvertDIBToBitmap(pCurImage, IntPtr.Zero);
+                using (Bitmap finalImage = (Bitmap)Image.FromHbitmap(hBitmap, IntPtr.Zero)) {
+                    // FromHbitmap makes its own copy, so the handle is released at once.
+                    DeleteObject(hBitmap);
                     Logger.WriteLine("Obtained an image from DTWAIN.", Logger.FACILITY_INFORMATIONAL);
                     try {
                         if (scanSettings.Resolution != null && scanSettings.Resolution != "") {
@@ -995,12 +1009,21 @@ namespace TorlaTro
             // While scanAuto_Click blocks the UI thread in Completion.Wait, the BeginInvoke label
             // updates from processScannedImage can only run later. Nodes still showing the
             // placeholder take their barcode from ScannedImage directly, which is set by then.
-            for (int i = 0; i < DocumentTree.Nodes.Count; i++) {
-                if (DocumentTree.Nodes[i].Text.Equals(TEXT_IMPORTING_IMAGE)) {
-                    // Replace "Importing image..." in case processing hasn't completed, yet
-                    DocumentTree.Nodes[i].Text = ((ScanTreeNode)DocumentTree.Nodes[i]).ScannedImage.BarcodeText;
-                    Logger.WriteLine(String.Format("Fixed the barcode text for Node {0} in the DocumentTree!", i), Logger.FACILITY_INFORMATIONAL);
+            // The TIF import runs this on its worker thread, so the nodes are fixed on the UI
+            // thread.
+            MethodInvoker fixNodeTexts = () => {
+                for (int i = 0; i < DocumentTree.Nodes.Count; i++) {
+                    if (DocumentTree.Nodes[i].Text.Equals(TEXT_IMPORTING_IMAGE)) {
+                        // Replace "Importing image..." in case processing hasn't completed, yet
+                        DocumentTree.Nodes[i].Text = ((ScanTreeNode)DocumentTree.Nodes[i]).ScannedImage.BarcodeText;
+                        Logger.WriteLine(String.Format("Fixed the barcode text for Node {0} in the DocumentTree!", i), Logger.FACILITY_INFORMATIONAL);
+                    }
                 }
+            };
+            if (DocumentTree.InvokeRequired) {
+                DocumentTree.Invoke(fixNodeTexts);
+            } else {
+                fixNodeTexts();
             }
             Logger.WriteLine("All document tree nodes have been processed by background threads", Logger.FACILITY_INFORMATIONAL);
 
@@ -1096,7 +1119,7 @@ namespace TorlaTro
             // Missing barcodes can be uploaded only when every one of them is supported. One
             // erroneous node blocks the upload completely. overrideConfirmationCheck skips only
             // the plain "are you sure" prompt, never these checks.
-            if (iMissingBarcodeCount > 0) {
+            if (iMissingBarcodeCount > 0 || iErroneousMissingBarcodeCount > 0) {
                 if (iErroneousMissingBarcodeCount == 0) {
                     // confirm missing barcode upload
                     if (MessageBox.Show(

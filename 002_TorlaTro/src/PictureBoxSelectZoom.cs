@@ -72,10 +72,10 @@ namespace TorlaTro
             Point selectionRelativeToImageLocation = new System.Drawing.Point();
             if (PictureBox.SizeMode == PictureBoxSizeMode.Zoom)
             {
-                // In Zoom mode the longer image side is assumed to fill the box, so one scale
-                // factor converts both axes; e.g. a 2000x1000 image in a 500x400 box gives scale
-                // 4.
-                string fixedDim = imageWidth > imageHeight ? "X" : "Y";
+                // In Zoom mode the image side with the larger image-to-box ratio fills the box, so
+                // one scale factor converts both axes; e.g. a 2000x1000 image in a 500x400 box
+                // gives scale 4.
+                string fixedDim = imageXScale > imageYScale ? "X" : "Y";
                 float relativeScale = fixedDim.Equals("X") ? imageXScale : imageYScale;
 
                 // Set selection width & width
@@ -142,11 +142,14 @@ namespace TorlaTro
             Logger.WriteLine("Final intersected " + intersectionRect.Location.ToString() + " " + intersectionRect.Size.ToString(), 2);
 
             // A full copy is made first so the crop never shares state with the image being
-            // replaced.
-            ZoomedImagePart = new Bitmap(PictureBox.Image).Clone(intersectionRect, System.Drawing.Imaging.PixelFormat.Undefined);
+            // replaced; both are disposed once the crop is shown.
+            Image replacedImage = PictureBox.Image;
+            using (Bitmap fullCopy = new Bitmap(PictureBox.Image))
+                ZoomedImagePart = fullCopy.Clone(intersectionRect, System.Drawing.Imaging.PixelFormat.Undefined);
 
             // Display the zoomed part into the PictureBox
             PictureBox.Image = ZoomedImagePart;
+            replacedImage.Dispose();
             // The user can now return to the full image, since the box shows only the crop.
             ResetZoomButton.Enabled = true;
 

@@ -21,8 +21,11 @@ namespace TorlaTro
 
             AddProfilesToListBox();
             // Selecting index 0 fires the selection handler so the buttons start in the right
-            // enabled state; it throws if the profile list is empty.
-            ProfileListBox.SelectedIndex = 0;
+            // enabled state; with no profiles left the handler runs with nothing selected.
+            if (ProfileListBox.Items.Count > 0)
+                ProfileListBox.SelectedIndex = 0;
+            else
+                ProfileListBox_SelectedIndexChanged(ProfileListBox, EventArgs.Empty);
         }
 
         private void AddProfilesToListBox()

@@ -122,7 +122,25 @@ namespace TorlaTro
             Properties.Settings.Default.Properties.Add(sp);
             // Reload reads any stored value for the newly registered property from the user's
             // settings file.
+            ReloadKeepingUnsavedValues();
+        }
+
+        /// <summary>
+        /// Reload reads every value from the settings file again, so values changed in memory and
+        /// not saved yet are set again after it.
+        /// </summary>
+        private static void ReloadKeepingUnsavedValues()
+        {
+            var unsaved = new System.Collections.Generic.Dictionary<string, object>();
+            foreach (SettingsPropertyValue value in Properties.Settings.Default.PropertyValues)
+            {
+                if (value.IsDirty) unsaved[value.Name] = value.PropertyValue;
+            }
             Properties.Settings.Default.Reload();
+            foreach (var value in unsaved)
+            {
+                Properties.Settings.Default[value.Key] = value.Value;
+            }
         }
 
         public void AddSetting(string sSettingType, string sSettingName, object oSettingValue = null)
@@ -130,7 +148,7 @@ namespace TorlaTro
             var sp = new SettingsProperty(Properties.Settings.Default.Properties["Dummy" + sSettingType]);
             sp.Name = CurrentProfile + sSettingName;
             Properties.Settings.Default.Properties.Add(sp);
-            Properties.Settings.Default.Reload();
+            ReloadKeepingUnsavedValues();
             // The value is written after Reload; otherwise Reload would discard it.
             Properties.Settings.Default[CurrentProfile + sSettingName] = oSettingValue;
             Properties.Settings.Default.Save();

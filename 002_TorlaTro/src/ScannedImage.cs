@@ -79,9 +79,9 @@ namespace TorlaTro
                 //Write the scanned barcode, if it exists, into the Tiff image description
                 image.SetField(TiffTag.IMAGEDESCRIPTION, barcodeText);
 
-                // Processing tags are written only for 1-bit output with at least one option on,
-                // since those options run only for grayscale or black-and-white output.
-                if (Settings.TiffColorDepth == 1
+                // Processing tags are written only for 1-bit or 8-bit output with at least one
+                // option on, since those options run only for grayscale or black-and-white output.
+                if ((Settings.TiffColorDepth == 1 || Settings.TiffColorDepth == 8)
                     && (Settings.BlackBorderRemoval || Settings.Despeckle || Settings.DarkenPage || Settings.DeskewPage))
                 { 
                     //Write which processing options were used in the Tiff software tag
@@ -117,14 +117,16 @@ namespace TorlaTro
                 if (fileName == null)
                     fileName = Path.GetTempFileName();
 
-                img.Save(fileName, info, GetEncoderParameters(img, bProcessedImage));
+                using (EncoderParameters encParams = GetEncoderParameters(img, bProcessedImage))
+                    img.Save(fileName, info, encParams);
             }
             else
             {
                 if (unprocessedFileName == null)
                     unprocessedFileName = Path.GetTempFileName();
 
-                img.Save(unprocessedFileName, info, GetEncoderParameters(img, bProcessedImage));
+                using (EncoderParameters encParams = GetEncoderParameters(img, bProcessedImage))
+                    img.Save(unprocessedFileName, info, encParams);
             }
 
             // Mono's libgdiplus writes no resolution into the TIFF, so it is added here; otherwise a
@@ -255,17 +257,23 @@ namespace TorlaTro
             }
 
             using (MemoryStream bitmapStream = image.ToMemoryStream())
+            using (Bitmap streamBitmap = new Bitmap(bitmapStream))
             {
                 // Converting through the stream loses the DPI, so it is copied back from the input
                 // bitmap before resizing.
-                result = new Bitmap(bitmapStream);
-
                 // Make sure we use DPI form original image. Sometimes getting
                 // img created Tiff or fax images turn lead to dpi loss
-                result.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                streamBitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
 
                 //Upscale page to match DPI setting
-                result = ResizeImageBasedOnResolution(result, Settings.TiffResolution);
+                result = ResizeImageBasedOnResolution(streamBitmap, Settings.TiffResolution);
+                // A bitmap read from a stream needs that stream for its whole life, so a page
+                // already at the configured DPI is copied before the stream is closed.
+                if (result == streamBitmap)
+                {
+                    result = new Bitmap(streamBitmap);
+                    result.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                }
             }
 
             if (previewEnabled)

@@ -42,8 +42,9 @@ namespace TorlaTro
 
         void SetHackValues()
         {
-            // Flags are only ever set to true here, never reset, so a later name that matches no
-            // case keeps the flags of an earlier one.
+            // The flags of an earlier name are reset first, so only this name's workarounds apply.
+            HasOwnScanningProgressBar = false;
+            MustShowUi = false;
             switch (ScannerName)
             {
                 case DYNARITHMIC_VIRTUAL: // cannot scan UI-free

@@ -22,6 +22,8 @@ namespace TorlaTro
         private ScanSettings currentScanningSettings;
 
         private ScannerHacks scannerHacks;
+        // Held for the whole test scan, so the callback that DTWAIN calls is not collected meanwhile.
+        private Dynarithmic.TwainAPI.DTwainCallback64 myCallback;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -277,6 +279,7 @@ namespace TorlaTro
             var TWAINReturnCode = Dynarithmic.TwainAPI.DTWAIN_EnumSources(ref SourceArray);
 
             int SourceCount = Dynarithmic.TwainAPI.DTWAIN_ArrayGetCount(SourceArray);
+            Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(SourceArray);
             // With no TWAIN sources installed, every control on the scanner tab is disabled and
             // test scans are blocked. The storage tab stays usable.
             if (SourceCount <= 0)
@@ -382,6 +385,7 @@ namespace TorlaTro
                     else
                         ColorModeComboBox.Items.Add(Type);
                 }
+                Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(List);
             }
 
             //add a default if all else failed because otherwise things usually break if this isn't here. Highly unlikely you'll get this
@@ -410,7 +414,7 @@ namespace TorlaTro
                 // This reverses the factor of 200 used when saving: a stored 600 shows as 3. The
                 // spin box only accepts -5 to 5, so a stored value outside -1000 to 1000 cannot be
                 // shown here.
-                BrightnessSetting.Value = (decimal)(scanSettings.Brightness / 200);
+                if (this.BrightnessSetting.Enabled) BrightnessSetting.Value = (decimal)(scanSettings.Brightness / 200);
             }
 
             // contrast
@@ -426,7 +430,7 @@ namespace TorlaTro
 
                 // This reverses the factor of 200 used when saving: a stored -400 shows as -2. The
                 // factor must match the one in btn_ok_Click and LoadCurrentPreviewSettings.
-                ContrastSetting.Value = (decimal)(scanSettings.Contrast / 200);
+                if (this.ContrastSetting.Enabled) ContrastSetting.Value = (decimal)(scanSettings.Contrast / 200);
             }
 
             // resolution
@@ -523,6 +527,7 @@ namespace TorlaTro
                         else if ((long)SourceUnit == 5)
                             ScanAreaUnitComboBox.Items.Add("Pixels");
                     }
+                    Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(List2);
                 }
 
                 if (ScanAreaUnitComboBox.Items.Count > 0)
@@ -681,6 +686,7 @@ namespace TorlaTro
 
                     paperSizeComboBoxEnabled = true;
                 }
+                Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(List3);
             }
 
             // A source that reports no paper sizes still gets one entry, but the box stays
@@ -905,11 +911,10 @@ namespace TorlaTro
         {
             Brush mybrush = Brushes.Black;
             ComboBox cmb = (ComboBox)sender;
-            // The background rectangle starts at a point based on the item index, while the text
-            // is drawn in e.Bounds.
-            System.Drawing.Point startpoint = new System.Drawing.Point(2, e.Index * e.Bounds.Height + 1);
+            // The background and the text are both drawn in e.Bounds.
             int i = e.Index >= 0 ? e.Index : 0;
-            e.Graphics.FillRectangle(new System.Drawing.SolidBrush(cmb.BackColor), new Rectangle(startpoint, e.Bounds.Size));
+            using (Brush background = new System.Drawing.SolidBrush(cmb.BackColor))
+                e.Graphics.FillRectangle(background, e.Bounds);
             // An empty box only gets a background, because index 0 does not exist.
             if (i < cmb.Items.Count)
             {
@@ -1132,10 +1137,6 @@ namespace TorlaTro
             {
                 currentScanningSettings = LoadCurrentPreviewSettings();
 
-                // The settings are pushed to the source just before scanning, so a test scan uses
-                // the values on screen rather than the saved ones.
-                SetScanningSettings(SelectedSource, currentScanningSettings);
-
                 // If MainForm refuses to start, the method returns before any progress form,
                 // callback or acquisition array exists.
                 if (!MainForm.BeginScanning(SelectedSource, currentScanningSettings.SelectedSourceName, 
@@ -1143,6 +1144,10 @@ namespace TorlaTro
                 {
                     return;
                 }
+
+                // The settings are pushed to the source once it is open, just before scanning, so
+                // a test scan uses the values on screen rather than the saved ones.
+                SetScanningSettings(SelectedSource, currentScanningSettings);
 
                 // The product name is read back from the open source and replaces the stored name,
                 // and ScannerHacks is keyed on this exact string.
@@ -1174,14 +1179,13 @@ namespace TorlaTro
                     // Notifications must be enabled and the callback registered before the acquire
                     // call, because pages arrive through TwainCallbackProc while that call runs.
                     Dynarithmic.TwainAPI.DTWAIN_EnableMsgNotify(1);
-                    // The delegate is held only in a local variable for the length of this scan.
-                    Dynarithmic.TwainAPI.DTwainCallback64 myCallback = new Dynarithmic.TwainAPI.DTwainCallback64(TwainCallbackProc);
+                    myCallback = new Dynarithmic.TwainAPI.DTwainCallback64(TwainCallbackProc);
                     Dynarithmic.TwainAPI.DTWAIN_SetCallback64(myCallback, 0);
 
                     // The UI is forced on in two cases: when ScannerHacks says the scanner needs
                     // it, and when the source reports that its UI cannot be suppressed. The
                     // operator's choice only applies when neither is true.
-                    int showUI = this.scanSettings.ScannerShowUI ? TRUE : FALSE;
+                    int showUI = currentScanningSettings.ScannerShowUI ? TRUE : FALSE;
                     if (showUI == FALSE && scannerHacks.MustShowUi)
                         showUI = TRUE;
                     if (showUI == FALSE)
@@ -1543,6 +1547,7 @@ namespace TorlaTro
                         IntPtr SourceUnitArray = IntPtr.Zero;
                         Dynarithmic.TwainAPI.DTWAIN_EnumSourceUnits(newSource, ref SourceUnitArray);
                         var SourceUnitCount = Dynarithmic.TwainAPI.DTWAIN_ArrayGetCount(SourceUnitArray);
+                        Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(SourceUnitArray);
 
                         // The unit codes match the order used for the unit list in
                         // LoadSourceSettings: 0 inches up to 5 pixels. If the source reports no
@@ -1596,6 +1601,8 @@ namespace TorlaTro
                     // UpdatePreviewImageFromSettings must therefore not keep a reference to it.
                     using (Bitmap bmp = (Bitmap)Bitmap.FromHbitmap(ptr, IntPtr.Zero))
                     {
+                        // FromHbitmap makes its own copy, so the handle is released at once.
+                        MainForm.DeleteObject(ptr);
                         Logger.WriteLine("Obtained an image from DTWAIN.", 2);
                         // The DPI written to the bitmap comes from the resolution text in the
                         // settings, so that text must parse as a number. float.Parse throws on
@@ -1674,7 +1681,9 @@ namespace TorlaTro
                 ScanAreaHeight.Value = System.Convert.ToDecimal(0.0);
                 ScanAreaLeftOffset.Value = System.Convert.ToDecimal(0.0);
                 ScanAreaTopOffset.Value = System.Convert.ToDecimal(0.0);
-                ScanAreaUnitComboBox.SelectedIndex = 0; // inches is safe
+                // A source that reports no acquire area leaves the unit list empty.
+                if (ScanAreaUnitComboBox.Items.Count > 0)
+                    ScanAreaUnitComboBox.SelectedIndex = 0; // inches is safe
             }
             // This writes to the caller's settings object straight away and applies the size to
             // the source, even if the dialog is later cancelled.
@@ -1696,9 +1705,8 @@ namespace TorlaTro
 
         private void DropoutColor1ColorPicker_Click(object sender, EventArgs e)
         {
-            // The result of the dialog is not checked, so Cancel applies the colour the dialog
-            // already held.
-            colorDialog.ShowDialog();
+            // Cancel keeps the colour shown.
+            if (colorDialog.ShowDialog() != DialogResult.OK) return;
             this.DropoutColor1Sample.BackColor = colorDialog.Color;
             this.DropoutColor1HexText.Text = getHexColorText(colorDialog.Color);
         }
@@ -1728,7 +1736,7 @@ namespace TorlaTro
 
         private void DropoutColor2ColorPicker_Click(object sender, EventArgs e)
         {
-            colorDialog.ShowDialog();
+            if (colorDialog.ShowDialog() != DialogResult.OK) return;
             this.DropoutColor2Sample.BackColor = colorDialog.Color;
             this.DropoutColor2HexText.Text = getHexColorText(colorDialog.Color);
         }
