@@ -210,27 +210,23 @@ namespace Tests
                 Choose(0);
                 Assert.Equal("200", Ui.Run(() => settings.Resolution));
 
-                Ui.Expect<ProfileManagerForm>(form =>
+                void Delete(string profile)
                 {
-                    Ui.Find<ListBox>(form, "ProfileListBox").SelectedItem = "Night";
-                    Ui.Click(form, "Delete...");
-                    Ui.Click(form, "Save");
-                });
-                Ui.ExpectMessage("Yes");
-                app.Click("ManageProfileButton_Click");
-                Ui.WaitForAnswers();
+                    Ui.Expect<ProfileManagerForm>(form =>
+                    {
+                        Ui.Find<ListBox>(form, "ProfileListBox").SelectedItem = profile;
+                        Ui.Click(form, "Delete...");
+                        Ui.Click(form, "Save");
+                    });
+                    Ui.ExpectMessage("Yes");
+                    app.Click("ManageProfileButton_Click");
+                    Ui.WaitForAnswers();
+                }
+                Delete("Night");
                 Assert.Equal(new[] { "Default" }, Ui.Run(() => selector.DropDownItems.Select(i => i.Text).ToArray()));
 
                 // With every profile deleted, the manager opens again with only Add enabled.
-                Ui.Expect<ProfileManagerForm>(form =>
-                {
-                    Ui.Find<ListBox>(form, "ProfileListBox").SelectedItem = "Default";
-                    Ui.Click(form, "Delete...");
-                    Ui.Click(form, "Save");
-                });
-                Ui.ExpectMessage("Yes");
-                app.Click("ManageProfileButton_Click");
-                Ui.WaitForAnswers();
+                Delete("Default");
                 bool deleteEnabled = true;
                 Ui.Expect<ProfileManagerForm>(form =>
                 {
