@@ -168,9 +168,7 @@ namespace EvnoTra
         }
         protected bool IsResponseSuccess(JObject response)
         {
-            EvnoTraResponse Presponse;
-            Presponse = new EvnoTraResponse(response);
-            return Presponse.IsSuccess;
+            return new EvnoTraResponse(response).IsSuccess;
         }
 
         // Computes an SHA256 hash that should match the liveconnect server output

@@ -67,8 +67,7 @@ namespace EvnoTra
             LcResponseData printData = JsonConvert.DeserializeObject<LcResponseData>(LCGETJOBSResponse[
                     "responseData"].ToString());
 
-            List<LcEncodedFile> arrayOfFiles;
-            arrayOfFiles = printData.lcEncodedFiles;
+            List<LcEncodedFile> arrayOfFiles = printData.lcEncodedFiles;
             if (printData.recordCount > 0)
             {
                 for (int i = 0; i < arrayOfFiles.Count; i++)

@@ -59,8 +59,7 @@ namespace EvnoTra
             int i = 0;
             foreach (JToken sMissingBarcodeSupport in LCGETSETTINGSResponseData["MBCS"])
             {
-                String Support = (String)sMissingBarcodeSupport;
-                saMissingBarcodeSupport[i++] = Support;
+                saMissingBarcodeSupport[i++] = (String)sMissingBarcodeSupport;
             }
 
             sBatchImportDirectory = LCGETSETTINGSResponseData.Value<string>("BDIR");
@@ -71,8 +70,7 @@ namespace EvnoTra
                 i = 0;
                 foreach (JToken sCompanyIdentifier in LCGETSETTINGSResponseData["IDS"])
                 {
-                    String CompanyIdentifier = (String)sCompanyIdentifier;
-                    saCompanyIdentifiers[i++] = CompanyIdentifier;
+                    saCompanyIdentifiers[i++] = (String)sCompanyIdentifier;
                 }
             }
 
