@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 port=${LIVECONNECT_PORT:-8443}
-dotnet build 002_TorlaTro/TorlaTro.csproj -v q -nologo
+dotnet build TorlaTro/TorlaTro.csproj -v q -nologo
 mkdir -p out/liveconnect
 python3 stubs/liveconnect/server.py --port "$port" --out out/liveconnect &
 server=$!
@@ -20,6 +20,6 @@ echo "LiveConnect URL to enter at first start: localhost:$port (users: OPER1, OP
 stubs/pdf-printer.sh || echo "CUPS PDF printer not set up; printing will fail"
 # Stand-ins for the Windows programs the program starts (notepad.exe, MSINFO32.EXE).
 export PATH="$PWD/stubs/programs:$PATH"
-run=(mono 002_TorlaTro/bin/Debug/net48/TorlaTro.exe)
+run=(mono TorlaTro/bin/Debug/net48/TorlaTro.exe)
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a "${run[@]}")
 MONO_IOMAP=all "${run[@]}"
