@@ -245,7 +245,7 @@ namespace Tests
                 Ui.WaitForAnswers();
                 Assert.StartsWith("Found 1 images with erroneous missing barcodes!", Ui.Messages.Last());
                 Ui.Run(() => app.Tree.Nodes[1].Text = MainForm.TEXT_MISSING_BARCODE);
-                var evnoTra = app.Get<EvnoTra.EvnoTraScanning>("EvnoTraion");
+                var evnoTra = app.Get<EvnoTra.EvnoTraScanning>("connection");
                 string url = evnoTra.sLiveconnectURL;
                 evnoTra.sLiveconnectURL = "https://localhost:" + LiveConnectServer.FreePort();
                 Ui.ExpectMessage("Yes");

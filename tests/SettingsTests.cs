@@ -256,7 +256,7 @@ namespace Tests
                 app.Click("ChangeLiveConnectURLButton_Click");
                 Ui.WaitForAnswers();
                 Assert.Equal("Error: Invalid URL. Try again.", error);
-                Assert.Equal("https://" + server.Url, app.Get<EvnoTra.EvnoTraScanning>("EvnoTraion").sLiveconnectURL);
+                Assert.Equal("https://" + server.Url, app.Get<EvnoTra.EvnoTraScanning>("connection").sLiveconnectURL);
 
                 Ui.Expect<EditLiveConnectURLForm>(form =>
                 {
@@ -266,7 +266,7 @@ namespace Tests
                 App.SignInAs("OPER2");
                 app.Click("ChangeLiveConnectURLButton_Click");
                 Ui.WaitForAnswers();
-                var connection = app.Get<EvnoTra.EvnoTraScanning>("EvnoTraion");
+                var connection = app.Get<EvnoTra.EvnoTraScanning>("connection");
                 Assert.Equal("https://" + second.Url, connection.sLiveconnectURL);
                 Assert.Equal(second.Url, Ui.Run(() => TorlaTro.Properties.Settings.Default.LiveconnectURL));
                 Assert.Equal("OPER2", connection.sUserId);

@@ -9,14 +9,14 @@ namespace TorlaTro
         /// Shared with the caller, so a successful change takes effect on the caller's connection
         /// without a copy.
         /// </summary>
-        private readonly EvnoTra.EvnoTraScanning EvnoTraion;
+        private readonly EvnoTra.EvnoTraScanning connection;
         public bool ConnectionChanged { get; private set; }
         private DialogUtils dUtils;
 
-        public EditLiveConnectURLForm(ref EvnoTra.EvnoTraScanning refEvnoTraion)
+        public EditLiveConnectURLForm(ref EvnoTra.EvnoTraScanning connection)
         {
             InitializeComponent();
-            this.EvnoTraion = refEvnoTraion;
+            this.connection = connection;
             this.dUtils = new DialogUtils(this, this.ErrorMessage);
             this.dUtils.SetErrorMessage("Error: Invalid URL. Try again.");
             // After 3 failed attempts the error text switches to the support message.
@@ -53,17 +53,17 @@ namespace TorlaTro
             else
             {
                 // store original url in case we need to rollback
-                string sOriginalLiveconnectUrl = this.EvnoTraion.sLiveconnectURL;
+                string sOriginalLiveconnectUrl = this.connection.sLiveconnectURL;
 
                 // try to connect using this new URL
-                this.EvnoTraion.sLiveconnectURL = "https://" + sLiveConnectURL;
+                this.connection.sLiveconnectURL = "https://" + sLiveConnectURL;
 
                 // The new address is written onto the shared connection before pinging because
                 // TestPing reads sLiveconnectURL; on failure the previous value is put back so the
                 // caller's connection never keeps an address that did not answer.
-                if (!this.EvnoTraion.TestPing())
+                if (!this.connection.TestPing())
                 {
-                    this.EvnoTraion.sLiveconnectURL = sOriginalLiveconnectUrl;
+                    this.connection.sLiveconnectURL = sOriginalLiveconnectUrl;
                     this.dUtils.WasError();
                 }
                 else

@@ -11,7 +11,7 @@ namespace TorlaTro
     /// </summary>
     public class LoginForm : Form
     {
-        private EvnoTra.EvnoTraScanning EvnoTraion;
+        private EvnoTra.EvnoTraScanning connection;
         DialogUtils dUtils;
 
         private System.Windows.Forms.Label SignInLabel;
@@ -34,10 +34,10 @@ namespace TorlaTro
         /// The connection object is shared with the caller, so a user ID or settings loaded here
         /// stay visible after the form closes.
         /// </summary>
-        public LoginForm(ref EvnoTra.EvnoTraScanning ppcEvnoTraion)
+        public LoginForm(ref EvnoTra.EvnoTraScanning connection)
         {
             InitializeComponent();
-            EvnoTraion = ppcEvnoTraion;
+            this.connection = connection;
             dUtils = new DialogUtils(this, LoginErrorMessage);
             dUtils.SetErrorMessage("Error: User ID not correct. Check the User ID and try again.");
             // After three failed tries the longer message pointing at the globe icon is shown
@@ -50,7 +50,7 @@ namespace TorlaTro
             dUtils.StartLoading();
             // The input box already forces upper case, but text set in code is upper-cased again
             // here so the ID sent is always upper case.
-            bool bUserAuthenticate = EvnoTraion.UserAuthenticate(UserIdInput.Text.ToUpper());
+            bool bUserAuthenticate = connection.UserAuthenticate(UserIdInput.Text.ToUpper());
             if(!bUserAuthenticate)
             {
                 dUtils.WasError();
@@ -59,8 +59,8 @@ namespace TorlaTro
             // Settings are fetched only after a successful sign-in, and the company identifiers
             // are copied into both static holders before closing so barcode checks see the same
             // list.
-            EvnoTraion.GetSettings();
-            BarcodeScanner.saCompanyIdentifiers = EvnoTraion.saCompanyIdentifiers;
+            connection.GetSettings();
+            BarcodeScanner.saCompanyIdentifiers = connection.saCompanyIdentifiers;
             BarcodeSettingsForm.saCompanyIdentifiers = BarcodeScanner.saCompanyIdentifiers;
             dUtils.WasSuccess();
             Close();
@@ -73,7 +73,7 @@ namespace TorlaTro
         private void CancelButton_Click(object sender, EventArgs e)
         {
             // An empty user ID marks the dialog as cancelled rather than signed in.
-            EvnoTraion.sUserId = "";
+            connection.sUserId = "";
             Close();
         }
 
@@ -82,7 +82,7 @@ namespace TorlaTro
             // The loading state is ended with success whatever the URL dialog did, since the
             // dialog reports no outcome here.
             dUtils.StartLoading();
-            EditLiveConnectURLForm editForm = new EditLiveConnectURLForm(ref EvnoTraion);
+            EditLiveConnectURLForm editForm = new EditLiveConnectURLForm(ref connection);
             editForm.TopLevel = true;
             editForm.ShowDialog();
             editForm.Dispose();
@@ -99,7 +99,7 @@ namespace TorlaTro
         {
             // Refills the box with the current ID on every showing, so a reopened dialog shows the
             // last signed-in user.
-            UserIdInput.Text = EvnoTraion.sUserId; //load current user id each time the form loads
+            UserIdInput.Text = connection.sUserId; //load current user id each time the form loads
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace TorlaTro
         private const int ERR_SOURCE_SELECTION_CANCELLED = -1050;
         // UI properties/members
         private IntPtr dsSelectedSource = IntPtr.Zero;
-        private EvnoTra.EvnoTraScanning EvnoTraion;
+        private EvnoTra.EvnoTraScanning connection;
         private int iMissingBarcodeCount = 0;
         private int iErroneousMissingBarcodeCount = 0;
         private ScanSettings scanSettings;
@@ -356,16 +356,16 @@ namespace TorlaTro
             string appVersion = this.GetType().Assembly.GetName().Version.ToString();
 
             // create EvnoTra object
-            this.EvnoTraion = new EvnoTra.EvnoTraScanning(
+            this.connection = new EvnoTra.EvnoTraScanning(
                 Properties.Settings.Default.LiveconnectURL, appVersion, (sMessage) => Logger.WriteLine(sMessage, Logger.FACILITY_INFORMATIONAL)
             );
-            this.EvnoTraion.SetDebugMode();
+            this.connection.SetDebugMode();
 
             // Without a business-system URL the form cannot work. If the user leaves it empty in
             // the dialog, the application closes.
             if (Properties.Settings.Default.LiveconnectURL is null ||
                 Properties.Settings.Default.LiveconnectURL.Equals("")) {
-                var f = new EditLiveConnectURLForm(ref this.EvnoTraion);
+                var f = new EditLiveConnectURLForm(ref this.connection);
                 f.TopLevel = true;
                 f.ShowDialog();
                 if (Properties.Settings.Default.LiveconnectURL is null || Properties.Settings.Default.LiveconnectURL.Equals("")) this.Close();
@@ -374,14 +374,14 @@ namespace TorlaTro
 
         private void ShowLoginForm()
         {
-            var f = new LoginForm(ref this.EvnoTraion) {
+            var f = new LoginForm(ref this.connection) {
                 TopLevel = true
             };
             f.ShowDialog();
             // An empty user ID after the dialog means the login was not completed, so the
             // application closes.
-            if (EvnoTraion.sUserId == "") Close();
-            ribbonPanelLogout.Text = EvnoTraion.sUserId;
+            if (connection.sUserId == "") Close();
+            ribbonPanelLogout.Text = connection.sUserId;
             Logger.WriteLine("Logged in as operator " + ribbonPanelLogout.Text, Logger.FACILITY_INFORMATIONAL);
         }
 
@@ -841,8 +841,8 @@ namespace TorlaTro
                 openFileDialog = new OpenFileDialog();
                 // The dialog is created once and then reused, so later imports open in the folder
                 // chosen last.
-                if (EvnoTraion.sBatchImportDirectory.Trim().Length > 0) {
-                    openFileDialog.InitialDirectory = EvnoTraion.sBatchImportDirectory;
+                if (connection.sBatchImportDirectory.Trim().Length > 0) {
+                    openFileDialog.InitialDirectory = connection.sBatchImportDirectory;
                 } else {
                     openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
                 }
@@ -1093,8 +1093,8 @@ namespace TorlaTro
 
                         // Check for missing barcode supported settings
                         string sCompanyCode = DocumentTree.Nodes[k].Text.Substring(0, 4);
-                        for (int i = 0; i < EvnoTraion.saMissingBarcodeSupport.Length; i++) {
-                            if (EvnoTraion.saMissingBarcodeSupport[i] == sCompanyCode) {
+                        for (int i = 0; i < connection.saMissingBarcodeSupport.Length; i++) {
+                            if (connection.saMissingBarcodeSupport[i] == sCompanyCode) {
                                 bFoundSupportedGap = true;
                                 break;
                             }
@@ -1193,7 +1193,7 @@ namespace TorlaTro
             Logger.WriteLine(String.Format("Beginning Upload of batch with {0} documents", DocumentTree.Nodes.Count), Logger.FACILITY_INFORMATIONAL);
 
             // upload
-            e.Result = EvnoTraion.SendDocumentData(
+            e.Result = connection.SendDocumentData(
                 d,
                 new Action<int>(UploadBatchWorker.ReportProgress)
             );
@@ -1460,7 +1460,7 @@ namespace TorlaTro
 
         private void ChangeLiveConnectURLButton_Click(object sender, EventArgs e)
         {
-            var f = new EditLiveConnectURLForm(ref this.EvnoTraion);
+            var f = new EditLiveConnectURLForm(ref this.connection);
             f.TopLevel = true;
             if (DocumentTree.Nodes.Count > 0) {
                 f.ShowHelpMessage();
@@ -1471,11 +1471,11 @@ namespace TorlaTro
             // is discarded and the user has to log in again.
             if ( f.ConnectionChanged ) {
                 string appVersion = this.GetType().Assembly.GetName().Version.ToString();
-                this.EvnoTraion = new EvnoTra.EvnoTraScanning(
+                this.connection = new EvnoTra.EvnoTraScanning(
                     Properties.Settings.Default.LiveconnectURL, appVersion, ( sMessage ) => Logger.WriteLine( sMessage, Logger.FACILITY_INFORMATIONAL ));
-                EvnoTraion.GetSettings();
-                BarcodeSettingsForm.saCompanyIdentifiers = EvnoTraion.saCompanyIdentifiers;
-                BarcodeScanner.saCompanyIdentifiers = EvnoTraion.saCompanyIdentifiers;
+                connection.GetSettings();
+                BarcodeSettingsForm.saCompanyIdentifiers = connection.saCompanyIdentifiers;
+                BarcodeScanner.saCompanyIdentifiers = connection.saCompanyIdentifiers;
                 initSettings();
                 Logout(true);
             }      
@@ -1507,7 +1507,7 @@ namespace TorlaTro
         {
             // With resetUser false the user ID is kept, so it is available again when the login
             // form opens.
-            if (resetUser) EvnoTraion.sUserId = "";
+            if (resetUser) connection.sUserId = "";
             ribbonPanelLogout.Text = "";
             ShowLoginForm();
         }
