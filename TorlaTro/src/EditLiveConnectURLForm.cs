@@ -72,7 +72,7 @@ namespace TorlaTro
 
                     // Update local settings
                     Properties.Settings.Default.LiveconnectURL = this.LiveconnectURLInput.Text;
-                    Logger.WriteLine("Updating liveconnect service url to: " + Properties.Settings.Default.LiveconnectURL, 2);
+                    Logger.WriteLine("Updating liveconnect service url to: " + Properties.Settings.Default.LiveconnectURL, Logger.INFO);
                     Properties.Settings.Default.Save();
 
                     // Set only after a successful ping and save; stays false on Cancel.

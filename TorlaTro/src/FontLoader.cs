@@ -79,11 +79,11 @@ namespace TorlaTro
         {
             // Family names are compared with an exact, case-sensitive match; returns null when no
             // family matches, so callers must check the result.
-            Logger.WriteLine("Looking for font: " + fontFamily, 2);
+            Logger.WriteLine("Looking for font: " + fontFamily, Logger.INFO);
             // Search for the specified font in the collection
             for (int i = 0; i < pfc.Families.Length; i++)
             {
-                Logger.WriteLine("...saw font: " + pfc.Families[i].Name, 2);
+                Logger.WriteLine("...saw font: " + pfc.Families[i].Name, Logger.INFO);
                 // If we find our font
                 if (pfc.Families[i].Name.Equals(fontFamily))
                 {

@@ -25,7 +25,7 @@ namespace TorlaTro
         /// On first use, log4net is configured from the application config with logpath set, so
         /// that setting can use it. The logger is named after the calling method's type.
         /// </summary>
-        public static int WriteLine(string s1, int level = INFO)
+        public static int WriteLine(string message, int level = INFO)
         {
             if (!bInitialized)
             {
@@ -36,13 +36,13 @@ namespace TorlaTro
             ILog logger = LogManager.GetLogger(new StackTrace().GetFrame(1).GetMethod().DeclaringType);
             switch (level)
             {
-                case DEBUG: logger.Debug(s1); break;
-                case INFO: logger.Info(s1); break;
-                case ERROR: logger.Error(s1); break;
-                case WARN: logger.Warn(s1); break;
-                case FATAL: logger.Fatal(s1); break;
+                case DEBUG: logger.Debug(message); break;
+                case INFO: logger.Info(message); break;
+                case ERROR: logger.Error(message); break;
+                case WARN: logger.Warn(message); break;
+                case FATAL: logger.Fatal(message); break;
                 // Levels such as NONE go to the console and not to log4net.
-                default: System.Console.WriteLine(s1); break;
+                default: System.Console.WriteLine(message); break;
             }
             return 0;
         }

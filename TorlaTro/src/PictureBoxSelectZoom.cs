@@ -137,9 +137,9 @@ namespace TorlaTro
             intersectionRect.Width = Math.Max(1, intersectionRect.Width);
             intersectionRect.Height = Math.Max(1, intersectionRect.Height);
 
-            Logger.WriteLine("Selection rect " + selectionUpperLeft.ToString() + " " + selectionSize.ToString(), 2);
-            Logger.WriteLine("True image rect " + selectedRect.Location.ToString() + " " + selectedRect.Size.ToString(), 2);
-            Logger.WriteLine("Final intersected " + intersectionRect.Location.ToString() + " " + intersectionRect.Size.ToString(), 2);
+            Logger.WriteLine("Selection rect " + selectionUpperLeft.ToString() + " " + selectionSize.ToString(), Logger.INFO);
+            Logger.WriteLine("True image rect " + selectedRect.Location.ToString() + " " + selectedRect.Size.ToString(), Logger.INFO);
+            Logger.WriteLine("Final intersected " + intersectionRect.Location.ToString() + " " + intersectionRect.Size.ToString(), Logger.INFO);
 
             // A full copy is made first so the crop never shares state with the image being
             // replaced; both are disposed once the crop is shown.

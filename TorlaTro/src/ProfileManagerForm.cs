@@ -79,7 +79,7 @@ namespace TorlaTro
                 if (mev.TextField == null)
                     return;
 
-                Logger.WriteLine("Adding new profile '" + mev.TextField + "'", 2);
+                Logger.WriteLine("Adding new profile '" + mev.TextField + "'", Logger.INFO);
                 // The new profile is stored at once, before Save is pressed, so Cancel does not
                 // undo an add.
                 scanSettings.CreateAndSwitchToNewProfile(mev.TextField);
@@ -110,7 +110,7 @@ namespace TorlaTro
             object selected = ProfileListBox.SelectedItem;
             // Removing and reinserting changes the selection, which updates SelectedIndex through
             // the handler before SetSelected restores it at newIndex.
-            Logger.WriteLine("Moving profile item " + selected.ToString() + "to index " + newIndex.ToString(), 2);
+            Logger.WriteLine("Moving profile item " + selected.ToString() + "to index " + newIndex.ToString(), Logger.INFO);
             ProfileListBox.Items.Remove(selected);
             // Callers rely on the button states to keep newIndex within 0 and Count - 1; for
             // example moving index 2 up gives 1.

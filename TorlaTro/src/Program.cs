@@ -29,12 +29,10 @@ namespace TorlaTro
         /// <param name="e">Provides data for the <see cref="System.Windows.Forms.Application.ThreadException"/> event</param>
         static void GlobalThreadExceptionHandler(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
-            Exception exception = null;
-            exception = e.Exception;
-            // Level 3 is the highest level used in these files. Message and stack trace go to the
-            // log before the box, so the log already holds the details when the user is told to
-            // send it.
-            Logger.WriteLine(exception.Message + "\n" + exception.StackTrace, 3);
+            Exception exception = e.Exception;
+            // Message and stack trace go to the log before the box, so the log already holds the
+            // details when the user is told to send it.
+            Logger.WriteLine(exception.Message + "\n" + exception.StackTrace, Logger.ERROR);
             MessageBox.Show("An unhandled exception has occurred.  Please contact EvteTo support and attach the application log if you continue to see this error.");
             // Ends the process with code 1 after logging instead of trying to continue in an
             // unknown state.
@@ -48,11 +46,10 @@ namespace TorlaTro
         /// <param name="e">Provides data for the <see cref="System.AppDomain.UnhandledException"/> event</param>
         static void GlobalUnhandledExceptionHandler(object sender, UnhandledExceptionEventArgs e)
         {
-            Exception exception = null;
             // ExceptionObject is cast straight to Exception, so a thrown non-Exception object
             // would fail here.
-            exception = (Exception)e.ExceptionObject;
-            Logger.WriteLine(exception.Message + "\n" + exception.StackTrace, 3);
+            Exception exception = (Exception)e.ExceptionObject;
+            Logger.WriteLine(exception.Message + "\n" + exception.StackTrace, Logger.ERROR);
             MessageBox.Show("An unhandled exception has occurred.  Please contact EvteTo support and attach the application log if you continue to see this error.");
             Environment.Exit(1);
         }

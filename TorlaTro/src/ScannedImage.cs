@@ -217,14 +217,14 @@ namespace TorlaTro
             if (!Settings.DropoutColor1.Equals(""))
             {
                 Color myColor1 = ColorTranslator.FromHtml(Settings.DropoutColor1);
-                Logger.WriteLine("Applying Color Dropout 1 " + Settings.DropoutColor1, 2);
+                Logger.WriteLine("Applying Color Dropout 1 " + Settings.DropoutColor1, Logger.INFO);
                 imgProc.applyColorDropout(ref image, myColor1, 255 - Settings.DropoutColor1Brightness, Settings.Dropout1Sensitivity);
             }
 
             if (!Settings.DropoutColor2.Equals(""))
             {
                 Color myColor2 = ColorTranslator.FromHtml(Settings.DropoutColor2);
-                Logger.WriteLine("Applying Color Dropout 2 " + Settings.DropoutColor2, 2);
+                Logger.WriteLine("Applying Color Dropout 2 " + Settings.DropoutColor2, Logger.INFO);
                 imgProc.applyColorDropout(ref image, myColor2, 255 - Settings.DropoutColor2Brightness, Settings.Dropout2Sensitivity);
             }
 
@@ -252,7 +252,7 @@ namespace TorlaTro
                 {
                     //Apply Black & White only if necessary
                     imgProc.MakeBlackAndWhite(ref image);
-                    Logger.WriteLine("Converted image to black and white for storage", 2);
+                    Logger.WriteLine("Converted image to black and white for storage", Logger.INFO);
                 }
             }
 
@@ -281,7 +281,7 @@ namespace TorlaTro
 
             image.Dispose();
             TimeSpan diffTime = new TimeSpan(DateTime.Now.Ticks - dtStartTime.Ticks);
-            Logger.WriteLine("Image processing and storage operations took " + diffTime.ToString(), 2);
+            Logger.WriteLine("Image processing and storage operations took " + diffTime.ToString(), Logger.INFO);
 
             return result;
         }

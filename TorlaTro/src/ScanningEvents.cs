@@ -174,7 +174,7 @@ namespace TorlaTro
         public void ChangeProfile(string sProfileName)
         {
             if (!spm.ChangeProfile(sProfileName))
-                Logger.WriteLine("Could not find profile", 2);
+                Logger.WriteLine("Could not find profile", Logger.INFO);
             LoadFromProfile();
         }
 

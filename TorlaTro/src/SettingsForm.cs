@@ -925,14 +925,14 @@ namespace TorlaTro
         private void previewStretchButton_DropDownItemClicked(object sender,
                                                               ToolStripItemClickedEventArgs e)
         {
-            Logger.WriteLine("Selected size mode " + e.ClickedItem.Text, 2);
+            Logger.WriteLine("Selected size mode " + e.ClickedItem.Text, Logger.INFO);
             scanPreviewToolbarManager.SetSelectedSize(e.ClickedItem);
         }
 
         private void PreviewRotateButton_DropDownItemClicked(object sender,
                                                              ToolStripItemClickedEventArgs e)
         {
-            Logger.WriteLine("Want to Rotate " + e.ClickedItem.Text, 2);
+            Logger.WriteLine("Want to Rotate " + e.ClickedItem.Text, Logger.INFO);
             switch (e.ClickedItem.Text)
                 {
                     case "Left":
@@ -1193,12 +1193,12 @@ namespace TorlaTro
                         var isUIControllable = Dynarithmic.TwainAPI.DTWAIN_IsUIControllable(SelectedSource);
                         if (isUIControllable == 0)
                         {
-                            Logger.WriteLine("Forcing showUI to 'TRUE' because UI is not controllable", 2);
+                            Logger.WriteLine("Forcing showUI to 'TRUE' because UI is not controllable", Logger.INFO);
                             showUI = TRUE;
                         }
                     }
 
-                    Logger.WriteLine(string.Format("Starting Scan. showUI={0}", showUI), 2);
+                    Logger.WriteLine(string.Format("Starting Scan. showUI={0}", showUI), Logger.INFO);
 
                     int status = 0;
 
@@ -1207,7 +1207,7 @@ namespace TorlaTro
                     if (Dynarithmic.TwainAPI.DTWAIN_AcquireBufferedEx(SelectedSource, 1000, 1, showUI, 
                                                                       TRUE, SourceArray, ref status) == FALSE)
                     {
-                        Logger.WriteLine("Acquisition Failed", 2);
+                        Logger.WriteLine("Acquisition Failed", Logger.INFO);
                         // clean up the array which contains these images
                         MainForm.EndScanning(SourceArray, SelectedSource, TestScanDone, this);
 
@@ -1221,7 +1221,7 @@ namespace TorlaTro
                         return;
                     }
 
-                    Logger.WriteLine("Scan completed with status: " + status.ToString(), 2);
+                    Logger.WriteLine("Scan completed with status: " + status.ToString(), Logger.INFO);
 
                     // The acquire call can return success and still report status 1001. That case
                     // is treated as a failure.
@@ -1318,7 +1318,7 @@ namespace TorlaTro
 			            fastBWoffArray = Dynarithmic.TwainAPI.DTWAIN_ArrayCreate(2, 1);
 			            Dynarithmic.TwainAPI.DTWAIN_ArraySetAtLong(fastBWoffArray, 0, (int)fastBWoff);
 			            var isoff = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, 32848, 6, 32, 6, fastBWoffArray);
-			            if (isoff == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED was a success",2); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED failed!",2); };
+			            if (isoff == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED was a success",Logger.INFO); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED failed!",Logger.INFO); };
 			            Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(fastBWoffArray);
 		            }
 		            // This is the real hack that works!
@@ -1329,7 +1329,7 @@ namespace TorlaTro
                         int multiStreamBWint = 0;
 			            Dynarithmic.TwainAPI.DTWAIN_ArraySetAtLong(multiStreamModeArray, 0, multiStreamBWint);
 			            var ismulti = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, 32961, 6, 32, 4, multiStreamModeArray);
-			            if (ismulti == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W was a success",2); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W failed!",2); };
+			            if (ismulti == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W was a success",Logger.INFO); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W failed!",Logger.INFO); };
 			            Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(multiStreamModeArray);
 		            }
                 }
@@ -1349,7 +1349,7 @@ namespace TorlaTro
 
                 if (Dynarithmic.TwainAPI.DTWAIN_SetRotation(selectedSourceParam, rotation) == FALSE)
                 {
-                    Logger.WriteLine("Setting page rotation failed!", 2);
+                    Logger.WriteLine("Setting page rotation failed!", Logger.INFO);
                 }
             }
 
@@ -1357,20 +1357,20 @@ namespace TorlaTro
             // logged. The scan goes ahead either way.
             if (Dynarithmic.TwainAPI.DTWAIN_SetBrightness(selectedSourceParam, scanSettingsParam.Brightness) == FALSE)
             {
-                Logger.WriteLine("Setting brightness failed!", 2);
+                Logger.WriteLine("Setting brightness failed!", Logger.INFO);
             }
 
             if (Dynarithmic.TwainAPI.DTWAIN_SetContrast(selectedSourceParam, scanSettingsParam.Contrast) == FALSE)
             {
-                Logger.WriteLine("Setting contrast failed!", 2);
+                Logger.WriteLine("Setting contrast failed!", Logger.INFO);
             }
 
             if ((Dynarithmic.TwainAPI.DTWAIN_EnableAutoDeskew(selectedSourceParam, scanSettingsParam.ScannerAutoDeskew) == FALSE)) {
-                Logger.WriteLine("Setting auto deskew failed!", 2);
+                Logger.WriteLine("Setting auto deskew failed!", Logger.INFO);
             }
 
             if (Dynarithmic.TwainAPI.DTWAIN_EnableAutoBorderDetect(selectedSourceParam, scanSettingsParam.ScannerAutoBorderDetect) == FALSE) {
-                Logger.WriteLine("Setting auto border detect failed!", 2);
+                Logger.WriteLine("Setting auto border detect failed!", Logger.INFO);
             }
         }
 
@@ -1512,7 +1512,7 @@ namespace TorlaTro
                 Dynarithmic.TwainAPI.DTWAIN_SetAcquireArea2(newSource, 0, 0, 0, 0, 0, 0);
                 Dynarithmic.TwainAPI.DTWAIN_SetPaperSize(newSource, paperSize, 1);
 
-                Logger.WriteLine("Set paper size to " + newSettings.PaperSize, 2);
+                Logger.WriteLine("Set paper size to " + newSettings.PaperSize, Logger.INFO);
             } 
             else
             {
@@ -1565,7 +1565,7 @@ namespace TorlaTro
                         // The area is only applied for Custom paper, or when no paper size name is
                         // stored.
                         Dynarithmic.TwainAPI.DTWAIN_SetAcquireArea2(newSource, left, top, right, bottom, unit, 1);
-                        Logger.WriteLine(string.Format("Set custom paper size. unit={0}, right={1}, bottom={2}", newSettings.ScanAreaUnit, right, bottom), 2);
+                        Logger.WriteLine(string.Format("Set custom paper size. unit={0}, right={1}, bottom={2}", newSettings.ScanAreaUnit, right, bottom), Logger.INFO);
                     }
                 }
             }
@@ -1586,7 +1586,7 @@ namespace TorlaTro
             }
             else
             {
-                Logger.WriteLine("TwainCallbackProc wParam=" + MainForm.getAPICallbackCodeFromParm(wParam), 2);
+                Logger.WriteLine("TwainCallbackProc wParam=" + MainForm.getAPICallbackCodeFromParm(wParam), Logger.INFO);
 
                 // This code delivers one page during acquisition. The page is processed straight
                 // into the preview, so with several pages only the last one remains in
@@ -1603,12 +1603,12 @@ namespace TorlaTro
                     {
                         // FromHbitmap makes its own copy, so the handle is released at once.
                         MainForm.DeleteObject(ptr);
-                        Logger.WriteLine("Obtained an image from DTWAIN.", 2);
+                        Logger.WriteLine("Obtained an image from DTWAIN.", Logger.INFO);
                         // The DPI written to the bitmap comes from the resolution text in the
                         // settings, so that text must parse as a number. float.Parse throws on
                         // empty text.
                         bmp.SetResolution(float.Parse(currentScanningSettings.Resolution), float.Parse(currentScanningSettings.Resolution));
-                        Logger.WriteLine(string.Format("Image width={0}, height={1}, DPI={2}", bmp.Width, bmp.Height, bmp.HorizontalResolution), 2);
+                        Logger.WriteLine(string.Format("Image width={0}, height={1}, DPI={2}", bmp.Width, bmp.Height, bmp.HorizontalResolution), Logger.INFO);
                         UpdatePreviewImageFromSettings(bmp);
                     }
                 }
@@ -1620,7 +1620,7 @@ namespace TorlaTro
                     // a new error.
                     Dynarithmic.TwainAPI.DTWAIN_GetErrorString(Dynarithmic.TwainAPI.DTWAIN_GetLastError(), sb, sb.Capacity);
 
-                    Logger.WriteLine(String.Format("Error {0}: {1}", Dynarithmic.TwainAPI.DTWAIN_GetLastError(), sb.ToString()), 2);
+                    Logger.WriteLine(String.Format("Error {0}: {1}", Dynarithmic.TwainAPI.DTWAIN_GetLastError(), sb.ToString()), Logger.INFO);
                 }
 
                 // Every notification returns 1, so acquisition goes on no matter which code
@@ -1649,7 +1649,7 @@ namespace TorlaTro
             // We want to avoid e.Click and this fixes that
             if (!(sender is SettingsForm))
                 return;
-            Logger.WriteLine("START Settings Form Scan", 2);
+            Logger.WriteLine("START Settings Form Scan", Logger.INFO);
             toolStripTestSettingsButton.Enabled = false;
             Cursor.Current = Cursors.WaitCursor;
         }
@@ -1667,7 +1667,7 @@ namespace TorlaTro
                 ProgressBarForm.Close();
                 ProgressBarForm.Dispose();
             }
-            Logger.WriteLine("END Settings Form Scan", 2);
+            Logger.WriteLine("END Settings Form Scan", Logger.INFO);
             toolStripTestSettingsButton.Enabled = true;
             Cursor.Current = Cursors.Default;
         }

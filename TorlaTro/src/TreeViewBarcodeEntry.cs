@@ -71,7 +71,7 @@ namespace TorlaTro
 
                 if (!loadingSavedBarcode && Settings.BarcodeEntryReuseLastEntered)
                 {
-                    Logger.WriteLine("Barcode edit cancelled, revert " + e.Node.Text + " to " + savedBarcodeText, 2);
+                    Logger.WriteLine("Barcode edit cancelled, revert " + e.Node.Text + " to " + savedBarcodeText, Logger.INFO);
                     e.Node.Text = savedBarcodeText;
                     savedBarcodeText = null;
                 }
@@ -88,7 +88,7 @@ namespace TorlaTro
 
             else
             {
-                Logger.WriteLine("Final barcode: " + userSubmittedBarcode, 2);
+                Logger.WriteLine("Final barcode: " + userSubmittedBarcode, Logger.INFO);
 
                 ScanTreeNode node = (ScanTreeNode) e.Node;
                 node.ScannedImage.BarcodeText = userSubmittedBarcode;
@@ -133,7 +133,7 @@ namespace TorlaTro
                     }
                     else
                     {   
-                        Logger.WriteLine("Special char filtered: " + c + " - " + bar, 2);
+                        Logger.WriteLine("Special char filtered: " + c + " - " + bar, Logger.INFO);
                         // the char we don't want, therefor skip concat and continue.
                         continue;
                     }
@@ -158,7 +158,7 @@ namespace TorlaTro
             // The bad label is discarded and editing restarts at once, so the user cannot leave
             // the node with a blank barcode.
             e.CancelEdit = true;
-            Logger.WriteLine("Invalid edit: " + msg, 2);
+            Logger.WriteLine("Invalid edit: " + msg, Logger.INFO);
 
             if (msg != null)
             {
