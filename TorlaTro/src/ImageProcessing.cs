@@ -73,14 +73,14 @@ namespace TorlaTro
             // Then invert the black and white for the Hough lines
             Cv2.BitwiseNot(srcstore, srcstore);
             
-            // The maximum gap passed to HoughLinesP is a tenth of the image width, so on a 2480
-            // pixel page segments up to 248 pixels apart are joined into one line.
+            // The minimum line length passed to HoughLinesP is a tenth of the image width, so on a
+            // 2480 pixel page segments shorter than 248 pixels are not returned.
             int lineWidth = srcstore.Width / DESKEW_LINE_GAP;
             Logger.WriteLine(String.Format("Deskew threshold: {0} lineWidth: {1} lineGap: {2} ", DESKEW_THRESHOLD, lineWidth, DESKEW_LINE_GAP)
                 + String.Format("minLineWidthHorz: {0} minLineWidthVert: {1}", DESKEW_MIN_HORZ_LEN, DESKEW_MIN_VERT_LEN), Logger.INFO);
 
             // Now we use the Hough lines function on the large image.
-            LineSegmentPoint[] lines = Cv2.HoughLinesP(srcstore, 1, Math.PI / 180 * 1, DESKEW_THRESHOLD, lineWidth, 10);
+            LineSegmentPoint[] lines = Cv2.HoughLinesP(srcstore, 1, Math.PI / 180 * 1, DESKEW_THRESHOLD, lineWidth, DESKEW_LINE_GAP);
 
             Mat src_color = null;
             if (DebugDeskew)
@@ -96,9 +96,8 @@ namespace TorlaTro
 
             ArrayList deskewAngles = new ArrayList();
 
-            foreach (LineSegmentPoint l in lines)
+            foreach (LineSegmentPoint k in lines)
             {
-                LineSegmentPoint k = l;
                 int y_diff = k.P2.Y - k.P1.Y;
                 int x_diff = k.P2.X - k.P1.X;
                 double linelength = Math.Sqrt(Math.Pow(x_diff, 2) + Math.Pow(y_diff, 2));
@@ -185,7 +184,7 @@ namespace TorlaTro
         /// Binarises the page at WHITE_PIXEL_THRESHOLD, paints dark borders white, then calls the
         /// page blank when the white share is strictly above dThreshold percent (99 by default).
         /// </summary>
-        public static bool IsBlankPage(Image img, decimal dThreshold = (decimal)99.00)
+        public static bool IsBlankPage(Image img, decimal dThreshold = 99.00M)
         {
             DateTime t1 = DateTime.Now;
             Mat src = BitmapConverter.ToMat((Bitmap)img);
@@ -197,7 +196,7 @@ namespace TorlaTro
             int totalPixels = src.Width * src.Height;
             int nonZero = src.CountNonZero();
 
-            decimal percentWhite = ((Convert.ToDecimal(nonZero) / totalPixels) * (decimal)100.0);
+            decimal percentWhite = ((Convert.ToDecimal(nonZero) / totalPixels) * 100.0M);
 
             Logger.WriteLine(String.Format("Blank page detection. {0} of {1} pixels white, or {2}%", nonZero, totalPixels, percentWhite.ToString("0.0000")));
 
@@ -289,7 +288,7 @@ namespace TorlaTro
             const int OP_MEDIAN = 3;
             // Only the median filter is used; level sets how many 3x3 passes run, and a level of
             // zero or less leaves the image unchanged.
-            int opType = 3;
+            int opType = OP_MEDIAN;
             int kernel = 3;
 
             for (int i = 0; i < level; i++)

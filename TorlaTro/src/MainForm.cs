@@ -33,10 +33,10 @@ namespace TorlaTro
         private const string TEXT_IMPORTING_IMAGE = "Importing image...";
         public const string TEXT_MISSING_BARCODE = "Missing Barcode";
         // TWAIN notifications that are passed on without logging
-        private const int TN_TRANSFERSTRIPREADY = 1022;
-        private const int TN_TRANSFERSTRIPDONE = 1023;
-        private const int TN_TWAINTRIPLETBEGIN = 1183;
-        private const int TN_TWAINTRIPLETEND = 1184;
+        internal const int TN_TRANSFERSTRIPREADY = 1022;
+        internal const int TN_TRANSFERSTRIPDONE = 1023;
+        internal const int TN_TWAINTRIPLETBEGIN = 1183;
+        internal const int TN_TWAINTRIPLETEND = 1184;
         private const int ERR_SOURCE_SELECTION_CANCELLED = -1050;
         // UI properties/members
         private IntPtr dsSelectedSource = IntPtr.Zero;

@@ -81,7 +81,7 @@ namespace TorlaTro
 
                 // Processing tags are written only for 1-bit or 8-bit output with at least one
                 // option on, since those options run only for grayscale or black-and-white output.
-                if ((Settings.TiffColorDepth == 1 || Settings.TiffColorDepth == 8)
+                if ((Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_BW || Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_GRAY)
                     && (Settings.BlackBorderRemoval || Settings.Despeckle || Settings.DarkenPage || Settings.DeskewPage))
                 { 
                     //Write which processing options were used in the Tiff software tag
@@ -178,7 +178,7 @@ namespace TorlaTro
                 encParams.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.ColorDepth, (long)this.Settings.TiffColorDepth);
 
                 // set compression, 2 for rest and 4 for Black & White
-                if (this.Settings.TiffColorDepth == 24 || this.Settings.TiffColorDepth == 8)
+                if (this.Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_COLOR || this.Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_GRAY)
                 {
                     encParams.Param[2] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionLZW);
                 }
@@ -230,7 +230,7 @@ namespace TorlaTro
 
             // 24-bit output gets only colour dropout. All other processing needs the grayscale
             // image.
-            if ((Settings.TiffColorDepth == 1 || Settings.TiffColorDepth == 8))
+            if ((Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_BW || Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_GRAY))
             {
                 // Apply grayscale only if color or B&W is needed
                 imgProc.MakeGrayscale(ref image);
@@ -248,7 +248,7 @@ namespace TorlaTro
                 if (Settings.DarkenPage)
                     imgProc.DarkenFilter(ref image);
 
-                if (Settings.TiffColorDepth == 1) // if black and white convert to 1 bit
+                if (Settings.TiffColorDepth == ScanSettings.TIFFCOLORDEPTH_BW) // if black and white convert to 1 bit
                 {
                     //Apply Black & White only if necessary
                     imgProc.MakeBlackAndWhite(ref image);

@@ -405,7 +405,7 @@ namespace TorlaTro
                 // For this source name, brightness and contrast are locked at 0 in black-and-white
                 // mode. This matches ColorModeComboBox_SelectedIndexChanged and the capability
                 // changes made in SetScanningSettings.
-                if (scanSettings.SelectedSourceName.Equals("HP TWAIN USB") && ColorModeComboBox.Text.Equals("Black & White") ) {
+                if (scanSettings.SelectedSourceName.Equals(ScannerHacks.HP_7000_S3) && ColorModeComboBox.Text.Equals("Black & White") ) {
                     this.BrightnessSetting.Enabled = false;
                     this.BrightnessSetting.Value = 0;
                 }
@@ -422,7 +422,7 @@ namespace TorlaTro
 
             if (Dynarithmic.TwainAPI.DTWAIN_GetContrast(SelectedSource, ref b))
             {
-                if (scanSettings.SelectedSourceName.Equals("HP TWAIN USB") && ColorModeComboBox.Text.Equals("Black & White")) {
+                if (scanSettings.SelectedSourceName.Equals(ScannerHacks.HP_7000_S3) && ColorModeComboBox.Text.Equals("Black & White")) {
                     this.ContrastSetting.Enabled = false;
                     this.ContrastSetting.Value = 0;
                 }
@@ -1167,9 +1167,9 @@ namespace TorlaTro
                 }
 
                 // Every exit path after this point calls MainForm.EndScanning with this array.
-                // That covers a failed acquire, status 1001 or 1002, zero images, an exception and
-                // success. EndScanning also raises TestScanDone, which re-enables the button and
-                // closes the progress form.
+                // That covers a failed acquire, status ACQUIREFAILED or ACQUIRECANCELLED, zero
+                // images, an exception and success. EndScanning also raises TestScanDone, which
+                // re-enables the button and closes the progress form.
                 IntPtr SourceArray = Dynarithmic.TwainAPI.DTWAIN_CreateAcquisitionArray();
                 try
                 {  
@@ -1178,7 +1178,7 @@ namespace TorlaTro
 
                     // Notifications must be enabled and the callback registered before the acquire
                     // call, because pages arrive through TwainCallbackProc while that call runs.
-                    Dynarithmic.TwainAPI.DTWAIN_EnableMsgNotify(1);
+                    Dynarithmic.TwainAPI.DTWAIN_EnableMsgNotify(TRUE);
                     myCallback = new Dynarithmic.TwainAPI.DTwainCallback64(TwainCallbackProc);
                     Dynarithmic.TwainAPI.DTWAIN_SetCallback64(myCallback, 0);
 
@@ -1191,7 +1191,7 @@ namespace TorlaTro
                     if (showUI == FALSE)
                     {
                         var isUIControllable = Dynarithmic.TwainAPI.DTWAIN_IsUIControllable(SelectedSource);
-                        if (isUIControllable == 0)
+                        if (isUIControllable == FALSE)
                         {
                             Logger.WriteLine("Forcing showUI to 'TRUE' because UI is not controllable", Logger.INFO);
                             showUI = TRUE;
@@ -1204,17 +1204,17 @@ namespace TorlaTro
 
                     // This call blocks until acquisition ends. The pages are handled in the
                     // callback during the call, not read from SourceArray afterwards.
-                    if (Dynarithmic.TwainAPI.DTWAIN_AcquireBufferedEx(SelectedSource, 1000, 1, showUI, 
+                    if (Dynarithmic.TwainAPI.DTWAIN_AcquireBufferedEx(SelectedSource, Dynarithmic.TwainAPI.DTWAIN_PT_DEFAULT, 1, showUI, 
                                                                       TRUE, SourceArray, ref status) == FALSE)
                     {
                         Logger.WriteLine("Acquisition Failed", Logger.INFO);
                         // clean up the array which contains these images
                         MainForm.EndScanning(SourceArray, SelectedSource, TestScanDone, this);
 
-                        // Status 1002 ends the scan without a message, both here and below. Any
-                        // other status after a failed acquire is shown to the operator along with
-                        // its number.
-                        if (status != 1002)
+                        // Status ACQUIRECANCELLED ends the scan without a message, both here and
+                        // below. Any other status after a failed acquire is shown to the operator
+                        // along with its number.
+                        if (status != Dynarithmic.TwainAPI.DTWAIN_TN_ACQUIRECANCELLED)
                         {
                             MessageBox.Show(string.Format("Scan failed with status code: {0}", status), "Scan Error");
                         }
@@ -1223,16 +1223,16 @@ namespace TorlaTro
 
                     Logger.WriteLine("Scan completed with status: " + status.ToString(), Logger.INFO);
 
-                    // The acquire call can return success and still report status 1001. That case
-                    // is treated as a failure.
-                    if (status == 1001)
+                    // The acquire call can return success and still report status ACQUIREFAILED.
+                    // That case is treated as a failure.
+                    if (status == Dynarithmic.TwainAPI.DTWAIN_TN_ACQUIREFAILED)
                     {
                         MainForm.EndScanning(SourceArray, SelectedSource, TestScanDone, this);
                         MessageBox.Show("Acquisition Failed", "TWAIN Error");
                         return;
                     }
 
-                    if (status == 1002)
+                    if (status == Dynarithmic.TwainAPI.DTWAIN_TN_ACQUIRECANCELLED)
                     {
                         MainForm.EndScanning(SourceArray, SelectedSource, TestScanDone, this);
                         return;
@@ -1307,9 +1307,9 @@ namespace TorlaTro
                 Dynarithmic.TwainAPI.DTWAIN_SetPixelType(selectedSourceParam, 0, 1, true);
 
                 // weird hack for those stupid HP scanners with their stupid 'legal black and letter white' cap
-                if (scanSettingsParam.SelectedSourceName.Equals("HP TWAIN USB"))
+                if (scanSettingsParam.SelectedSourceName.Equals(ScannerHacks.HP_7000_S3))
                 {
-		            bool capfastBW = Dynarithmic.TwainAPI.DTWAIN_IsCapSupported(selectedSourceParam, 32848);
+		            bool capfastBW = Dynarithmic.TwainAPI.DTWAIN_IsCapSupported(selectedSourceParam, HPTwain.CAP_HP_FAST_BW_ENABLED);
                     if (capfastBW) { 
                         double fastBWoff = 0;
 			            IntPtr fastBWoffArray;
@@ -1317,18 +1317,18 @@ namespace TorlaTro
 			            // destroyed after use whether or not the set succeeded.
 			            fastBWoffArray = Dynarithmic.TwainAPI.DTWAIN_ArrayCreate(2, 1);
 			            Dynarithmic.TwainAPI.DTWAIN_ArraySetAtLong(fastBWoffArray, 0, (int)fastBWoff);
-			            var isoff = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, 32848, 6, 32, 6, fastBWoffArray);
+			            var isoff = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, HPTwain.CAP_HP_FAST_BW_ENABLED, 6, 32, 6, fastBWoffArray);
 			            if (isoff == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED was a success",Logger.INFO); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 turning off CAP_HP_FAST_BW_ENABLED failed!",Logger.INFO); };
 			            Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(fastBWoffArray);
 		            }
 		            // This is the real hack that works!
-		            bool multistreammode = Dynarithmic.TwainAPI.DTWAIN_IsCapSupported(selectedSourceParam, 32961);
+		            bool multistreammode = Dynarithmic.TwainAPI.DTWAIN_IsCapSupported(selectedSourceParam, HPTwain.CAP_HP_MULTISTREAM_COLORMODE);
 		            if (multistreammode) {
 			            IntPtr multiStreamModeArray;
 			            multiStreamModeArray = Dynarithmic.TwainAPI.DTWAIN_ArrayCreate(2, 1);
                         int multiStreamBWint = 0;
 			            Dynarithmic.TwainAPI.DTWAIN_ArraySetAtLong(multiStreamModeArray, 0, multiStreamBWint);
-			            var ismulti = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, 32961, 6, 32, 4, multiStreamModeArray);
+			            var ismulti = Dynarithmic.TwainAPI.DTWAIN_SetCapValuesEx2(selectedSourceParam, HPTwain.CAP_HP_MULTISTREAM_COLORMODE, 6, 32, 4, multiStreamModeArray);
 			            if (ismulti == 1) { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W was a success",Logger.INFO); } else { Logger.WriteLine("DTWAIN_SetCapValuesEx2 setting CAP_HP_MULTISTREAM_COLORMODE B&W failed!",Logger.INFO); };
 			            Dynarithmic.TwainAPI.DTWAIN_ArrayDestroy(multiStreamModeArray);
 		            }
@@ -1577,12 +1577,12 @@ namespace TorlaTro
         {
             // These four notifications return at once without logging. Any other code is logged by
             // name before it is handled.
-            if (wParam == 1022 ||
-                wParam == 1023 ||
-                wParam == 1183 ||
-                wParam == 1184)
+            if (wParam == MainForm.TN_TRANSFERSTRIPREADY ||
+                wParam == MainForm.TN_TRANSFERSTRIPDONE ||
+                wParam == MainForm.TN_TWAINTRIPLETBEGIN ||
+                wParam == MainForm.TN_TWAINTRIPLETEND)
             {
-                return 1;
+                return TRUE;
             }
             else
             {
@@ -1591,7 +1591,7 @@ namespace TorlaTro
                 // This code delivers one page during acquisition. The page is processed straight
                 // into the preview, so with several pages only the last one remains in
                 // previewImage.
-                if (wParam == 1053)
+                if (wParam == Dynarithmic.TwainAPI.DTWAIN_TN_QUERYPAGEDISCARD)
                 {
                     IntPtr image = Dynarithmic.TwainAPI.DTWAIN_GetCurrentAcquiredImage(SelectedSource);
 
@@ -1612,7 +1612,7 @@ namespace TorlaTro
                         UpdatePreviewImageFromSettings(bmp);
                     }
                 }
-                else if (wParam == 1038)
+                else if (wParam == Dynarithmic.TwainAPI.DTWAIN_TN_GENERALERROR)
                 {
                     var sb = new System.Text.StringBuilder(256);
                     // DTWAIN_GetLastError is called twice, once for the text and once for the
@@ -1623,9 +1623,9 @@ namespace TorlaTro
                     Logger.WriteLine(String.Format("Error {0}: {1}", Dynarithmic.TwainAPI.DTWAIN_GetLastError(), sb.ToString()), Logger.INFO);
                 }
 
-                // Every notification returns 1, so acquisition goes on no matter which code
+                // Every notification returns TRUE, so acquisition goes on no matter which code
                 // arrived.
-                return 1;
+                return TRUE;
             }
         }
 
@@ -1748,13 +1748,13 @@ namespace TorlaTro
         /// </summary>
         private void ColorModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (scanSettings.SelectedSourceName.Equals("HP TWAIN USB") && ColorModeComboBox.Text.Equals("Black & White")) {
+            if (scanSettings.SelectedSourceName.Equals(ScannerHacks.HP_7000_S3) && ColorModeComboBox.Text.Equals("Black & White")) {
                 this.BrightnessSetting.Enabled = false;
                 this.BrightnessSetting.Value = 0;
             }
             else this.BrightnessSetting.Enabled = true;
 
-            if (scanSettings.SelectedSourceName.Equals("HP TWAIN USB") && ColorModeComboBox.Text.Equals("Black & White")) {
+            if (scanSettings.SelectedSourceName.Equals(ScannerHacks.HP_7000_S3) && ColorModeComboBox.Text.Equals("Black & White")) {
                 this.ContrastSetting.Enabled = false;
                 this.ContrastSetting.Value = 0;
             }
