@@ -104,7 +104,7 @@ namespace TorlaTro
 
         private void ComboBox_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
-            Brush gradient_brush = Brushes.Black;
+            Brush textBrush = Brushes.Black;
 
             // By using Sender, one method could handle multiple ComboBoxes
             ComboBox CurrentComboBox = (System.Windows.Forms.ComboBox)sender;
@@ -120,7 +120,7 @@ namespace TorlaTro
             // Drawing one of the items?
             if (itemIndex < CurrentComboBox.Items.Count)
             {
-                e.Graphics.DrawString(CurrentComboBox.Items[itemIndex].ToString(), e.Font, gradient_brush, e.Bounds, StringFormat.GenericDefault);
+                e.Graphics.DrawString(CurrentComboBox.Items[itemIndex].ToString(), e.Font, textBrush, e.Bounds, StringFormat.GenericDefault);
             }
         }
 

@@ -26,8 +26,8 @@ namespace TorlaTro
             if (value != null)
                 newElement.InnerText = value;
             if (attributes != null)
-                foreach (var atributePair in attributes)
-                    AppendNewAttribute(newElement, atributePair.Key, atributePair.Value);
+                foreach (var attributePair in attributes)
+                    AppendNewAttribute(newElement, attributePair.Key, attributePair.Value);
             element.AppendChild(newElement);
             return newElement;
         }

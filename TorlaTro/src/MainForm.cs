@@ -757,7 +757,7 @@ namespace TorlaTro
             if (wParam == DTWAIN.DTWAIN_TN_QUERYPAGEDISCARD) { 
                 IntPtr pCurImage = DTWAIN.DTWAIN_GetCurrentAcquiredImage(dsSelectedSource);
                 IntPtr hBitmap = DTWAIN.DTWAIN_ConvertDIBToBitmap(pCurImage, IntPtr.Zero);
-                using (Bitmap finalImage = (Bitmap)Image.FromHbitmap(hBitmap, IntPtr.Zero)) {
+                using (Bitmap finalImage = Image.FromHbitmap(hBitmap, IntPtr.Zero)) {
                     // FromHbitmap makes its own copy, so the handle is released at once.
                     DeleteObject(hBitmap);
                     Logger.WriteLine("Obtained an image from DTWAIN.", Logger.FACILITY_INFORMATIONAL);
@@ -780,10 +780,10 @@ namespace TorlaTro
                             }
                         }
 
-                        // A page count of 1 (TRUE) copies just this one frame. The copy made in
+                        // A page count of 1 copies just this one frame. The copy made in
                         // extractMultiPageImage outlives the disposal of finalImage when the using
                         // block ends.
-                        extractMultiPageImage(finalImage, TRUE);
+                        extractMultiPageImage(finalImage, 1);
                     } catch (Exception exc) {
                         Logger.WriteLine("Fatal error obtaining page from scanner.  " + exc.Message, Logger.FACILITY_INFORMATIONAL);
                         Logger.WriteLine(exc.StackTrace, Logger.FACILITY_INFORMATIONAL);
@@ -1184,9 +1184,9 @@ namespace TorlaTro
 
                 // Each page is sent as a Base64 TIF together with its barcode, its run counter and
                 // its manual-override flag.
-                var sImageBase64 = ((ScanTreeNode)this.DocumentTree.Nodes[i]).ScannedImage;
-                var manualOverrideFlagStr = sImageBase64.UserManualOverrideFlag.ToString();
-                var sTif64 = sImageBase64.GetBase64EncodedImage();
+                var scannedImage = ((ScanTreeNode)this.DocumentTree.Nodes[i]).ScannedImage;
+                var manualOverrideFlagStr = scannedImage.UserManualOverrideFlag.ToString();
+                var sTif64 = scannedImage.GetBase64EncodedImage();
                 d.AddDocument(sBarcode, iUploadCounter, sExportString, manualOverrideFlagStr, sTif64);
             }
 
@@ -1729,13 +1729,13 @@ namespace TorlaTro
             // This fits the image into the page while keeping its aspect ratio. For a 1000×2000
             // image on an 850×1100 page, 0.5 < 0.77, so the width becomes 0.5 × 1100 = 550 and the
             // height stays 1100. The image is drawn from the page's top-left corner.
-            if ((double)img.Width / (double)img.Height > (double)m.Width / (double)m.Height)
+            if ((double)img.Width / img.Height > (double)m.Width / m.Height)
             {
-                m.Height = (int)((double)img.Height / (double)img.Width * (double)m.Width);
+                m.Height = (int)((double)img.Height / img.Width * m.Width);
             }
             else
             {
-                m.Width = (int)((double)img.Width / (double)img.Height * (double)m.Height);
+                m.Width = (int)((double)img.Width / img.Height * m.Height);
             }
             e.Graphics.DrawImage(img, m);
             // The image returned by getImage is disposed after it has been drawn.

@@ -64,7 +64,7 @@ namespace TorlaTro
                 return;
             }
 
-            /* Get width & height of theIcture inside the PictureBox */
+            /* Get width & height of the picture inside the PictureBox */
             float imageWidth = PictureBox.Image.Width, imageHeight = PictureBox.Image.Height;
             float imageXScale = imageWidth / pictureBoxWidth, imageYScale = imageHeight / pictureBoxHeight;
 
@@ -89,8 +89,8 @@ namespace TorlaTro
                     // in a 400 box leaves a 75-pixel margin that is subtracted before scaling.
                     float scaledImageWidth = imageWidth / relativeScale;
                     float emptyWidth = pictureBoxWidth - scaledImageWidth;
-                    float someWhere = Math.Abs(emptyWidth / 2);
-                    selectionRelativeToImageLocation.X = (int)((selectionUpperLeft.X - someWhere) * relativeScale);
+                    float margin = Math.Abs(emptyWidth / 2);
+                    selectionRelativeToImageLocation.X = (int)((selectionUpperLeft.X - margin) * relativeScale);
                 }
                 else
                 {
@@ -100,8 +100,8 @@ namespace TorlaTro
                 {
                     float scaledImageHeight = imageHeight / relativeScale;
                     float emptyHeight = pictureBoxHeight - scaledImageHeight;
-                    float someWhere = Math.Abs(emptyHeight / 2);
-                    selectionRelativeToImageLocation.Y = (int)((selectionUpperLeft.Y - someWhere) * relativeScale);
+                    float margin = Math.Abs(emptyHeight / 2);
+                    selectionRelativeToImageLocation.Y = (int)((selectionUpperLeft.Y - margin) * relativeScale);
                 }
                 else
                 {

@@ -827,7 +827,7 @@ namespace TorlaTro
                 scanSettings.PaperSize = PaperSizeComboBox.Text;
                 // Index 1 is "Duplex". Any other index, including -1 for no selection, is stored
                 // as simplex.
-                scanSettings.UseDuplex = ScanSideComboBox.SelectedIndex == 1 ? true : false;
+                scanSettings.UseDuplex = ScanSideComboBox.SelectedIndex == 1;
                 scanSettings.ScanAreaUnit = ScanAreaUnitComboBox.Text;
                 scanSettings.ScanAreaWidth = ScanAreaWidth.Value;
                 scanSettings.ScanAreaHeight = ScanAreaHeight.Value;
@@ -1052,7 +1052,7 @@ namespace TorlaTro
             // convert the trackbar value to the correct contrast value that twain uses and store
             previewScanSettings.Contrast = (int)ContrastSetting.Value * 200;
             previewScanSettings.Resolution = ResolutionComboBox.Text;
-            previewScanSettings.UseDuplex = ScanSideComboBox.SelectedIndex == 1 ? true : false;
+            previewScanSettings.UseDuplex = ScanSideComboBox.SelectedIndex == 1;
             // A preview is always a single-sided scan, whatever Scan Side is set to.
             previewScanSettings.UseDuplex = false;
             previewScanSettings.ScanAreaUnit = ScanAreaUnitComboBox.Text;
@@ -1153,7 +1153,7 @@ namespace TorlaTro
                 // and ScannerHacks is keyed on this exact string.
                 var ProductName = new System.Text.StringBuilder(256);
                 Dynarithmic.TwainAPI.DTWAIN_GetSourceProductName(SelectedSource, ProductName,
-                                                                 (int)(ProductName.Capacity - 1));
+                                                                 ProductName.Capacity - 1);
                 currentScanningSettings.SelectedSourceName = ProductName.ToString();
                 scannerHacks.ScannerName = currentScanningSettings.SelectedSourceName;
 
@@ -1285,7 +1285,7 @@ namespace TorlaTro
                 Dynarithmic.TwainAPI.DTWAIN_SetResolution(selectedSourceParam, res);
             }
 
-            Dynarithmic.TwainAPI.DTWAIN_EnableDuplex(selectedSourceParam, scanSettingsParam.UseDuplex ? true : false);
+            Dynarithmic.TwainAPI.DTWAIN_EnableDuplex(selectedSourceParam, scanSettingsParam.UseDuplex);
             // The mode names must match the entries added in LoadSourceSettings. Any name not
             // matched here, including a raw numeric type, falls through to black and white at 1
             // bit.
@@ -1599,7 +1599,7 @@ namespace TorlaTro
 
                     // The using block disposes this bitmap once the handler returns.
                     // UpdatePreviewImageFromSettings must therefore not keep a reference to it.
-                    using (Bitmap bmp = (Bitmap)Bitmap.FromHbitmap(ptr, IntPtr.Zero))
+                    using (Bitmap bmp = Bitmap.FromHbitmap(ptr, IntPtr.Zero))
                     {
                         // FromHbitmap makes its own copy, so the handle is released at once.
                         MainForm.DeleteObject(ptr);

@@ -125,21 +125,21 @@ namespace TorlaTro
                     char c = erroredBarcode[i];
                     // Filtering runs after ToUpper, so only 65-90 (A-Z) and 48-57 (0-9)
                     // survive; "ab-1\n" becomes "AB1".
-                    int bar = c;
+                    int charCode = c;
 
                     // If it's within bounds of alpha num, fall through to add it to output 
-                    if ((bar >= 65 && bar <= 90) || (bar >= 48 && bar <= 57))
+                    if ((charCode >= 65 && charCode <= 90) || (charCode >= 48 && charCode <= 57))
                     {   
                     }
                     else
                     {   
-                        Logger.WriteLine("Special char filtered: " + c + " - " + bar, Logger.INFO);
+                        Logger.WriteLine("Special char filtered: " + c + " - " + charCode, Logger.INFO);
                         // the char we don't want, therefor skip concat and continue.
                         continue;
                     }
 
                     // Else it's a char we want to concat to output.
-                    userSubmittedBarcode += (char)bar;
+                    userSubmittedBarcode += c;
                 }
             }
 

@@ -78,12 +78,12 @@ namespace TorlaTro.Properties {
                 // Update the hard-coded LiveConnect URL in the config to automatically
                 // switch from HTTP to HTTPS.
 
-                var liveconnextUrlSetting = settings.SelectSingleNode("//setting[@name='LiveconnectUrl']");
-                var liveconnextUrlValue = liveconnextUrlSetting.InnerXml;
+                var liveconnectUrlSetting = settings.SelectSingleNode("//setting[@name='LiveconnectUrl']");
+                var liveconnectUrlValue = liveconnectUrlSetting.InnerXml;
 
-                liveconnextUrlValue = liveconnextUrlValue.Replace("http://", "https://");
+                liveconnectUrlValue = liveconnectUrlValue.Replace("http://", "https://");
 
-                liveconnextUrlSetting.InnerXml = liveconnextUrlValue;
+                liveconnectUrlSetting.InnerXml = liveconnectUrlValue;
 
             }
 
