@@ -153,7 +153,7 @@ namespace TorlaTro
             }
             // Defaults must be written before LoadFromProfile, since a first run would otherwise
             // read an empty profile.
-            spm = new ScanProfileManager("Default");
+            spm = new ScanProfileManager(ScanProfileManager.DEFAULT_PROFILE);
             LoadFirstTimeDefaultsIfNeeded();
             LoadFromProfile();
         }
@@ -353,7 +353,7 @@ namespace TorlaTro
                 System.Collections.Specialized.StringCollection tempcols = new System.Collections.Specialized.StringCollection();
                 // Stored as the integer value of a BarcodeFormat, in the same form that
                 // LoadFromProfile parses back.
-                tempcols.Add("2048");
+                tempcols.Add(((int)ZXing.BarcodeFormat.QR_CODE).ToString());
                 BarcodeSymbolList = new ZXing.BarcodeFormat[tempcols.Count];
                 for (int i = 0; i < tempcols.Count; i++)
                 {
